@@ -1,0 +1,13 @@
+namespace TinyMessenger
+{
+    /// <summary>
+    /// TinyMessage interface. Variables in this type are immutable,
+    /// </summary>
+    internal interface ITinyMessage
+    {
+        /// <summary>
+        /// Source of message
+        /// </summary>
+        object Sender { get; }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using Acr.UserDialogs;
+using Acr.UserDialogs.Infrastructure;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Runtime;
+using Android.Widget;
+using Firebase.Iid;
+using Firebase.Messaging;
+using BravoTix.Client;
+using BravoTix.Common;
+using JalneRo.Dtos;
+
+namespace WelraLia.Core.Chat.Android.Firebase
+{
+	[Service]
+	[IntentFilter(new[] { "com.google.firebase.INSTANCE_ID_EVENT" })]
+	public class MyFirebaseIIDService : FirebaseInstanceIdService
+	{
+		const string TAG = "MyFirebaseIIDService";
+
+		// This is async void, so any exception that escapes would crash the process; the catch
+		// keeps token refresh failures silent.
+		public override async void OnTokenRefresh()
+		{
+			try
+			{
+				var refreshedToken = FirebaseInstanceId.Instance.Token;
+				Log.Debug(TAG, "Refreshed token received");
+				// Registers the new token with the chat backend; if this fails, the device keeps
+				// its old registration until the next refresh.
+				await ChatClient.SetDeviceTokenAsync(refreshedToken, DevicePlatform.Android);
+			}
+			catch (Exception)
+			{
+			}
+		}
+	}
+}

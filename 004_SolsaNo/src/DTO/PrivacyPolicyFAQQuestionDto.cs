@@ -1,0 +1,14 @@
+using TochiCoreApi.Dtos;
+namespace SolsaNo.DTO
+{
+    /// <summary>
+    /// Question is preset here, and every other field keeps its inherited default.
+    /// </summary>
+    public class PrivacyPolicyFAQQuestionDto : FAQQuestionDto
+    {
+        public PrivacyPolicyFAQQuestionDto()
+        {
+            Question = "Privacy Policy";
+        }
+    }
+}

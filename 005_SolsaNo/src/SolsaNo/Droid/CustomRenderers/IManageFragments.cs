@@ -1,0 +1,12 @@
+using Android.Support.V4.App;
+
+namespace SolsaNo.Droid.CustomRenderers
+{
+    /// <summary>
+    /// A single method through which an implementer is handed the support-library fragment manager.
+    /// </summary>
+    interface IManageFragments
+    {
+        void SetFragmentManager(FragmentManager fragmentManager);
+    }
+}

@@ -1,0 +1,141 @@
+using System;
+using Android.Text;
+using Android.Widget;
+using SolsaNo.Droid.Views;
+using SolsaNo.Views;
+using System.ComponentModel;
+using System.Reflection;
+using Android.Content;
+using Android.Runtime;
+using Xamarin.Forms.Platform.Android;
+using Xamarin.Forms;
+using Android.Support.V7.Widget;
+using Android.Support.Design.Widget;
+
+[assembly: ExportRenderer(typeof(FloatingEntryView), typeof(FloatingEntryRenderer))]
+namespace SolsaNo.Droid.Views
+{
+    /// <summary>
+    /// Renders a FloatingEntryView as a TextInputLayout wrapping a single-line AppCompatEditText,
+    /// giving a hint that floats above the text.
+    /// </summary>
+    [Preserve(AllMembers = true)]
+    public class FloatingEntryRenderer : ViewRenderer<FloatingEntryView, TextInputLayout>
+    {
+        TextInputLayout layout;
+        AppCompatEditText editText;
+        /// <summary>
+        /// This flag is set while the edit text is pushing its text into Element.Text, so that the
+        /// property change does not write the same text back.
+        /// </summary>
+        bool changingText;
+        public FloatingEntryRenderer(Context context) : base(context)
+        {
+        }
+
+        protected override void OnElementChanged(ElementChangedEventArgs<FloatingEntryView> e)
+        {
+            base.OnElementChanged(e);
+            if (Control == null)
+            {
+                layout = new TextInputLayout(Context);
+                layout.Hint = this.Element.Placeholder;
+                
+                editText = new AppCompatEditText(Context);
+                editText.SetSingleLine();
+                // The edit text must be added before SetNativeControl. The helper calls below also
+                // rely on editText already existing.
+                layout.AddView(editText);                
+                
+                SetKeyboard(Element.Keyboard, Element.IsPassword);
+                SetTextColor(Element.TextColor);
+                SetPlaceholderColor(Element.PlaceholderColor);
+                
+                
+                
+                SetNativeControl(layout);
+
+                editText.TextChanged += (object sender, Android.Text.TextChangedEventArgs args) =>
+                {
+                    changingText = true;
+                    // args.Text is the full current text, not just the changed part.
+                    Element.Text = args.Text.ToString();
+                    changingText = false;
+                };
+
+                // The hint animation is turned off before existing text is set, so the hint starts
+                // in its floated position instead of animating on first display.
+                if (!String.IsNullOrEmpty(Element.Text))
+                {
+                    layout.HintAnimationEnabled = false;
+                    editText.Text = Element.Text;
+                }
+                    
+            }
+        }
+
+        private void SetTextColor(Color textColor)
+        {
+            // An explicit colour is ignored here; only Default is handled. It is replaced by the
+            // "TextColor" application resource, which must exist and be a Color or this throws.
+            if (textColor == Color.Default)
+                editText.SetTextColor(((Color)Xamarin.Forms.Application.Current.Resources["TextColor"]).ToAndroid());
+        }
+
+        private void SetPlaceholderColor(Color textColor)
+        {
+            if(textColor == Color.Default)
+                editText.SetHintTextColor(((Color)Xamarin.Forms.Application.Current.Resources["TextColor"]).ToAndroid());
+        }
+
+        protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            base.OnElementPropertyChanged(sender, e);
+
+            var view = (sender as FloatingEntryView);
+
+            if (e.PropertyName == FloatingEntryView.TextProperty.PropertyName)
+            {
+                if (!changingText)
+                    editText.Text = view.Text;
+            }
+            else if (e.PropertyName == FloatingEntryView.PlaceholderProperty.PropertyName)
+            {
+                editText.Hint = view.Placeholder;
+            }
+            else if (e.PropertyName == FloatingEntryView.KeyboardProperty.PropertyName)
+            {
+                SetKeyboard(view.Keyboard, view.IsPassword);
+            }
+            else if (e.PropertyName == FloatingEntryView.TextColorProperty.PropertyName)
+            {
+                SetTextColor(view.TextColor);
+            }
+            else if (e.PropertyName == FloatingEntryView.PlaceholderColorProperty.PropertyName)
+            {
+                SetPlaceholderColor(view.PlaceholderColor);
+            }
+            else if (e.PropertyName == FloatingEntryView.IsPasswordProperty.PropertyName)
+            {
+                editText.InputType = InputTypes.ClassText | InputTypes.TextVariationPassword;
+            }
+        }
+
+        void SetKeyboard(Keyboard keyboard, bool isPassword)
+        {
+            // This uses reflection to reach the Forms internal Keyboard-to-InputTypes mapping. If
+            // the method is not found, the input type is left unchanged.
+            var type = Assembly.GetAssembly(typeof(BoxRenderer)).GetType("Xamarin.Forms.Platform.Android.KeyboardExtensions");
+            var method = type.GetMethod("ToInputType");
+            if (method != null)
+            {
+                var inputType = (InputTypes)method.Invoke(null, new object[] { keyboard });
+
+                if (isPassword)
+                    inputType = inputType | InputTypes.ClassText | InputTypes.TextVariationPassword;
+
+                editText.InputType = inputType;
+            }
+        }
+    }
+}
