@@ -3,7 +3,7 @@ namespace TinyMessenger
     /// <summary>
     /// TinyMessage interface. Variables in this type are immutable,
     /// </summary>
-    internal interface ITinyMessage
+    public interface ITinyMessage
     {
         /// <summary>
         /// Source of message

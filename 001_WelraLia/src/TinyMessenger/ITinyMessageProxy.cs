@@ -3,7 +3,7 @@ namespace TinyMessenger
     /// <summary>
     /// TinyMessageSubscription delivery dispatching strategy
     /// </summary>
-    internal interface ITinyMessageProxy
+    public interface ITinyMessageProxy
     {
         /// <summary>
         /// Dispatches a message to a subscription.

@@ -1,6 +1,6 @@
 namespace TinyMessenger
 {
-    internal interface ITinyMessageSubscription
+    public interface ITinyMessageSubscription
     {
         TinyMessageSubscriptionToken SubscriptionToken { get; }
         /// <summary>

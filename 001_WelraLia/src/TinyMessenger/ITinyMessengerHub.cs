@@ -5,12 +5,12 @@ namespace TinyMessenger
     /// <summary>
     /// A simple messenger/event aggregator.<seealso cref="TinyMessengerHub"/>.
     /// </summary>
-    internal interface ITinyMessengerHub
+    public interface ITinyMessengerHub
     {
         /// <summary>
         /// This is the plain overload with the default dispatching strategy. As with the other
-        /// overloads, dispose the returned token to unsubscribe, and strong references are off
-        /// unless asked for. TMessage must be a class that implements ITinyMessage, and the action
+        /// overloads, dispose the returned token to unsubscribe. Overloads without useStrongReferences
+        /// hold the action strongly. TMessage must be a class that implements ITinyMessage, and the action
         /// receives it already typed.
         /// </summary>
         TinyMessageSubscriptionToken Subscribe<TMessage>(Action<TMessage> deliveryAction)

@@ -11,7 +11,7 @@ namespace BravoTix.Client.Extensions
         public static string Humanize(this DateTimeOffset dateTime)
         {
             var offset = ChatClient.Current.ServerTimeOffset;
-            var now = DateTimeOffset.UtcNow + offset ;
+            var now = DateTimeOffset.UtcNow - offset ;
             var dateConverted = dateTime.ToLocalTime();
             var timeSpan = now - dateTime;
 
@@ -27,7 +27,7 @@ namespace BravoTix.Client.Extensions
                 return $"{timeSpan.Minutes} minutes ago";
             }
 
-            if (dateConverted.Date == (DateTimeOffset.Now + offset).Date)
+            if (dateConverted.Date == (DateTimeOffset.Now - offset).Date)
             {
                 return dateConverted.ToString("t");
             }
