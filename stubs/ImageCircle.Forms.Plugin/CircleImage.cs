@@ -1,0 +1,11 @@
+// Stand-in for ImageCircle.Forms.Plugin's CircleImage: an Image drawn as a circle with a border.
+using Xamarin.Forms;
+
+namespace ImageCircle.Forms.Plugin.Abstractions
+{
+    public class CircleImage : Image
+    {
+        public Color BorderColor { get; set; }
+        public int BorderThickness { get; set; }
+    }
+}
