@@ -118,7 +118,8 @@ namespace CyroNo.Gui.PageModels
 
                     if (isSuccess)
                     {
-                        Channels.Remove(channelViewModel);
+                        _channels.Remove(channelViewModel);
+                        RaisePropertyChanged(nameof(Channels));
                     }
                 });
             }
@@ -195,17 +196,18 @@ namespace CyroNo.Gui.PageModels
 
         private void OnMessage(object sender, BravoTix.Client.Dto.UserChannelViewModel channel, BravoTix.Common.Models.Message message)
         {
-            if (Channels != null)
+            if (_channels != null)
             {
-                if (!Channels.Contains(channel))
+                if (!_channels.Contains(channel))
                 {
-                    Channels.Insert(0, channel);
+                    _channels.Insert(0, channel);
                 }
                 else
                 {
-                    var index = Channels.IndexOf(channel);
-                    Channels.Move(index, 0);
+                    var index = _channels.IndexOf(channel);
+                    _channels.Move(index, 0);
                 }
+                RaisePropertyChanged(nameof(Channels));
             }
         }
 
@@ -332,7 +334,7 @@ namespace CyroNo.Gui.PageModels
 
         private async Task RegisterDeviceToken()
         {
-            var platform = DevicePlatform.Default;
+            var platform = DevicePlatform.Android;
             if (Device.RuntimePlatform == "iOS")
             {
                 platform = DevicePlatform.iOS;
@@ -360,7 +362,7 @@ namespace CyroNo.Gui.PageModels
             {
                 try
                 {
-                    var platform = DevicePlatform.Default;
+                    var platform = DevicePlatform.Android;
                     if (Device.RuntimePlatform == "iOS")
                     {
                         platform = DevicePlatform.iOS;
@@ -380,7 +382,7 @@ namespace CyroNo.Gui.PageModels
                         return;
                     }
 
-                    var httpClientHandler = new HttpClientHandler();
+                    var httpClientHandler = ChatGui.Settings.HttpHandler ?? new HttpClientHandler();
                     var appId = ChatGui.Settings.AppId;
                     var authToken = HLSettings.AuthToken;
                     var user = new BravoTix.Common.Models.User
@@ -421,7 +423,7 @@ namespace CyroNo.Gui.PageModels
                     };
 
                     var channels = await ChatClient.Current.Channels.GetChannelList(true);
-                    Channels = new ObservableCollection<UserChannelViewModel>(channels.OrderByDescending(x => x.LastMessageDate));
+                    Channels = new ObservableCollection<UserChannelViewModel>(channels.Where(x => !x.Hidden).OrderByDescending(x => x.LastMessageDate));
 
                     if (initData is string channelId)
                     {

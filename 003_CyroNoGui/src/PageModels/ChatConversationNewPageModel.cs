@@ -16,6 +16,7 @@ using SkiaSharp;
 using Stormlion.PhotoBrowser;
 using BravoTix.Client;
 using BravoTix.Client.ViewModels;
+using JalneRo.Dtos;
 using TinyMessenger;
 using Xamarin.Forms;
 
@@ -39,7 +40,7 @@ namespace CyroNo.Gui.PageModels
 
 
         PCLTimer _messageBackupTimer;
-        TinyMessageSubscriptionToken longPressToken;
+        static TinyMessageSubscriptionToken longPressToken;
         TinyMessageSubscriptionToken _websocketConnectedMessage;
         private ChannelViewModel _channel;
 
@@ -59,7 +60,7 @@ namespace CyroNo.Gui.PageModels
 
         public ICommand ImageTapCommand => new Command<MessageViewModel>(mvm =>
         {
-            var messages = Channel.Messages.Where(x => x.MessageType == BravoTix.Common.MessageType.Photo).ToList();
+            var messages = Channel.Messages.Where(x => x.MessageType == BravoTix.Common.MessageType.Image).ToList();
 
             var index = messages.IndexOf(mvm);
 
@@ -208,7 +209,7 @@ namespace CyroNo.Gui.PageModels
 
             User = ChatGui.Settings.GetUser.Invoke();
 
-            var platform = DevicePlatform.Default;
+            var platform = DevicePlatform.Android;
             if (Device.RuntimePlatform == "iOS")
             {
                 platform = DevicePlatform.iOS;
@@ -257,6 +258,7 @@ namespace CyroNo.Gui.PageModels
             // Set title based on channel members (!currentuser)
             Title = string.Join(", ", Channel.Members.Where(x => x.UserId != ChatClient.Current.User.Id).Select(x => x.User.FirstName));
 
+            longPressToken?.Dispose();
             longPressToken = Messenger.Instance.Subscribe<MessageLongClickedMessage>((message) =>
             {
                 if (message.Message.ChannelId == Channel.Id)

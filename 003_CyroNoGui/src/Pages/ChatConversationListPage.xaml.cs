@@ -1,3 +1,4 @@
+using CyroNo.Gui.PageModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -6,7 +7,7 @@ namespace CyroNo.Gui.Pages
 	public partial class ChatConversationListPage : ContentPage
 	{
 		/// <summary>
-		/// The XAML holds only an empty AbsoluteLayout, myGrid, so any content comes from code.
+		/// The XAML lays out the search, placeholder and channel rows; a row tap opens its conversation.
 		/// </summary>
 		public ChatConversationListPage()
 		{
@@ -16,6 +17,11 @@ namespace CyroNo.Gui.Pages
 		protected override void OnBindingContextChanged()
 		{
 			base.OnBindingContextChanged();
+		}
+
+		void OnItemTapped(object sender, ItemTappedEventArgs e)
+		{
+			((ChatConversationListPageModel)BindingContext).ConversationClickedCommand.Execute(e.Item);
 		}
 	}
 }

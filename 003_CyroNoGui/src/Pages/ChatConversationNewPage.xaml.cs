@@ -7,7 +7,7 @@ namespace CyroNo.Gui.Pages
 	public partial class ChatConversationNewPage : ContentPage
 	{
 		/// <summary>
-		/// The XAML declares no content, so this page renders empty.
+		/// Messages, the attachment strip and the text box from the XAML; on Android a renderer draws the page instead.
 		/// </summary>
 		public ChatConversationNewPage()
 		{

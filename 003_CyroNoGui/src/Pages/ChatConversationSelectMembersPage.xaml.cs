@@ -1,3 +1,4 @@
+using CyroNo.Gui.PageModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -6,11 +7,17 @@ namespace CyroNo.Gui.Pages
 	public partial class ChatConversationSelectMembersPage : ContentPage
 	{
 		/// <summary>
-		/// The XAML declares no content, so this page renders empty.
+		/// The people to start a conversation with; tapping a row or its switch picks it.
 		/// </summary>
 		public ChatConversationSelectMembersPage()
 		{
 			InitializeComponent();
+		}
+
+		void OnItemTapped(object sender, ItemTappedEventArgs e)
+		{
+			var member = (ChatConversationSelectMembersPageModel.Member)e.Item;
+			member.IsSelected = !member.IsSelected;
 		}
 	}
 }
