@@ -3,6 +3,8 @@ using Android.Runtime;
 using Android.Views;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(SolsaNo.Views.CardStack.CardStackView), typeof(CardViewFormsAndroid.CardStackViewRenderer))]
+
 namespace CardViewFormsAndroid
 {
     [Preserve(AllMembers = true)]

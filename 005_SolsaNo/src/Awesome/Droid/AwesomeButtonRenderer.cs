@@ -3,6 +3,8 @@ using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(Xamarin.Forms.Button), typeof(Awesome.Droid.AwesomeButtonRenderer))]
+
 namespace Awesome.Droid
 {
 	[Android.Runtime.Preserve(AllMembers = true)]
@@ -30,7 +32,7 @@ namespace Awesome.Droid
         /// Keys are the FontFamily strings pages use; each Lazy loads its asset once, on first use,
         /// and the typeface is reused afterwards.
         /// </summary>
-        static System.Collections.Generic.Dictionary<string, System.Lazy<Android.Graphics.Typeface>> fontDict = new System.Collections.Generic.Dictionary<string, System.Lazy<Android.Graphics.Typeface>>
+        static System.Collections.Generic.Dictionary<string, System.Lazy<Android.Graphics.Typeface>> fontDict = new System.Collections.Generic.Dictionary<string, System.Lazy<Android.Graphics.Typeface>>(System.StringComparer.OrdinalIgnoreCase)
         {
             {
                 "FontAwesome", new System.Lazy<Android.Graphics.Typeface>(() =>
@@ -38,6 +40,10 @@ namespace Awesome.Droid
             },
             {
                 "OpenSans", new System.Lazy<Android.Graphics.Typeface>(() =>
+                    Android.Graphics.Typeface.CreateFromAsset(Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity.Assets, "OpenSans-Regular.ttf"))
+            },
+            {
+                "OpenSans-Regular", new System.Lazy<Android.Graphics.Typeface>(() =>
                     Android.Graphics.Typeface.CreateFromAsset(Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity.Assets, "OpenSans-Regular.ttf"))
             },
             {

@@ -2,6 +2,8 @@ using Android.Content;
 using Android.Widget;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.Label), typeof(Awesome.Droid.AwesomeLabelRenderer))]
+
 namespace Awesome.Droid
 {
     [Android.Runtime.Preserve(AllMembers = true)]

@@ -3,7 +3,7 @@ using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Android.Runtime;
-using Android.Support.V7.Widget;
+using AndroidX.AppCompat.Widget;
 using Android.Views;
 using WelraLia.Core.Chat.Android;
 using SolsaNo.Helpers;
@@ -17,7 +17,7 @@ using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 
 namespace SolsaNo.Droid
 {
-    [Activity(Label = "droplii",
+    [Activity(Label = "droplii", Exported = true,
               Icon = "@mipmap/ic_launcher", MainLauncher = true, Theme = "@style/splashscreen",
               LaunchMode = LaunchMode.SingleTask, ConfigurationChanges = ConfigChanges.Orientation | ConfigChanges.ScreenSize,
               ScreenOrientation = ScreenOrientation.UserPortrait)]
@@ -119,10 +119,17 @@ namespace SolsaNo.Droid
             {
                 int.TryParse(intent.Extras.GetString("PushType"), out int x);
 
-                Services.Messenger.Instance.Publish(
+                SolsaNo.Services.Messenger.Instance.Publish(
                     new PushContentReceivedMessage(this, (PushType)x, intent.Extras.GetString("Content"))
                 );
             }
+        }
+
+        // Plugin.Media asks for its permissions through Plugin.Permissions, which waits for the answer here.
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
+        {
+            Plugin.Permissions.PermissionsImplementation.Current.OnRequestPermissionsResult(requestCode, permissions, grantResults);
+            base.OnRequestPermissionsResult(requestCode, permissions, grantResults);
         }
 
         public override bool OnOptionsItemSelected(IMenuItem item)

@@ -6,7 +6,7 @@ using System.Linq;
 using Acr.UserDialogs;
 using Android.Content;
 using Android.Graphics;
-using Android.Support.V7.Widget;
+using AndroidX.RecyclerView.Widget;
 using Android.Text;
 using Android.Views;
 using Android.Views.InputMethods;
@@ -32,12 +32,13 @@ using XPlattform = Xamarin.Forms.Platform.Android.Platform;
 using BravoTix.Common.Models;
 using CyroNo.Gui.Services;
 using WelraLia.Core.Helpers;
-using V7Toolbar = Android.Support.V7.Widget.Toolbar;
-using WelraLia.Core.Contacts.Models;
+using V7Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 using System.Collections.Generic;
 using View = Android.Views.View;
 using Size = System.Drawing.Size;
 using Rectangle = Xamarin.Forms.Rectangle;
+
+[assembly: ExportRenderer(typeof(CyroNo.Gui.Pages.ChatConversationNewPage), typeof(SolsaNo.Droid.Chat.ChatConversationPageRenderer))]
 
 namespace SolsaNo.Droid.Chat
 {
@@ -280,7 +281,7 @@ namespace SolsaNo.Droid.Chat
 
 
 
-	class ChatPerson : User, IPerson
+	class ChatPerson : User, IPerson, SolsaNo.Models.Interfaces.IPerson
 	{
 		/// <summary>
 		/// The adapter hands each row a new ChatPerson built from the sender, with initials derived
@@ -400,6 +401,8 @@ namespace SolsaNo.Droid.Chat
 			body.Visibility = !string.IsNullOrEmpty(vm.Text) ? ViewStates.Visible : ViewStates.Gone;
 
 
+			// A recycled row keeps the tap of the image row it was before.
+			vh.ClickAction = null;
 			if (string.IsNullOrEmpty(vm.ImageUrl))
 			{
 				cell.SetImageBitmap(null);
@@ -513,7 +516,7 @@ namespace SolsaNo.Droid.Chat
 
 		public TextView tvDate { get; set; }
 
-		public WelraLia.Core.Contacts.Views.ProfilePicture ProfilePicture { get; set; }
+		public SolsaNo.Views.ProfilePicture ProfilePicture { get; set; }
 
 		public PropertyChangedEventHandler ProperteryChangedEventHandler { get; set; }
 
@@ -526,7 +529,7 @@ namespace SolsaNo.Droid.Chat
 			tvDate = itemView.FindViewById<TextView>(Resource.Id.tvDate);
 
 			var frame = itemView.FindViewById<FrameLayout>(Resource.Id.frame);
-			ProfilePicture = new WelraLia.Core.Contacts.Views.ProfilePicture
+			ProfilePicture = new SolsaNo.Views.ProfilePicture
 			{
 				HeightRequest = 35,
 				WidthRequest = 35
@@ -547,7 +550,7 @@ namespace SolsaNo.Droid.Chat
 
 		View ConvertFormsToNative(Xamarin.Forms.View view, Rectangle size)
 		{
-			var vRenderer = Platform.CreateRenderer(view);
+			var vRenderer = XPlattform.CreateRendererWithContext(view, ItemView.Context);
 
 			var nativeView = vRenderer.View;
 			vRenderer.Tracker.UpdateLayout();

@@ -1,8 +1,8 @@
-using Android.Support.V7.Widget;
+using AndroidX.RecyclerView.Widget;
 using Android.Views;
 using BravoTix.Common;
 
-using Resource = WelraLia.Core.Chat.Android.Resource;
+using Resource = SolsaNo.Droid.Resource;
 
 namespace SolsaNo.Droid.Chat
 {

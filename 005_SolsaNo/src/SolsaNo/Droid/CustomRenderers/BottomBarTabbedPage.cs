@@ -3,8 +3,8 @@ using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
-using Android.Support.Design.Widget;
-using Android.Support.V4.View;
+using Google.Android.Material.Tabs;
+using AndroidX.ViewPager.Widget;
 using Android.Views;
 using Android.Widget;
 using SolsaNo.Droid.Helpers;
@@ -17,7 +17,9 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Math = System.Math;
 using View = Android.Views.View;
-using ViewPager = Android.Support.V4.View.ViewPager;
+using ViewPager = AndroidX.ViewPager.Widget.ViewPager;
+
+[assembly: ExportRenderer(typeof(SolsaNo.BotomTabbedNavigationContainer), typeof(SolsaNo.Droid.CustomRenderers.BottomBarTabbedPage))]
 
 namespace SolsaNo.Droid.CustomRenderers
 {
@@ -86,12 +88,12 @@ namespace SolsaNo.Droid.CustomRenderers
 
             // Indicator dot under the selected tab; LayoutCircle positions it on every layout.
             circle = new Android.Widget.RelativeLayout(Context);
-            circle.SetBackground(new CircleDrawable(new Android.Graphics.Color(Android.Support.V4.Content.ContextCompat.GetColor(Context, SolsaNo.Droid.Resource.Color.colorPrimary))));
+            circle.SetBackground(new CircleDrawable(new Android.Graphics.Color(AndroidX.Core.Content.ContextCompat.GetColor(Context, SolsaNo.Droid.Resource.Color.colorPrimary))));
             this.AddView(circle);
             circle.BringToFront();
 
             // Messages may arrive off the UI thread, so the badge text is set on the main thread.
-            Services.Messenger.Instance.Subscribe<UnreadCountUpdatedMessage>((message) =>
+            SolsaNo.Services.Messenger.Instance.Subscribe<UnreadCountUpdatedMessage>((message) =>
             {
                 Device.BeginInvokeOnMainThread(() =>
                 {

@@ -10,6 +10,8 @@ using ATextView = Android.Widget.TextView;
 using SolsaNo.Views;
 using SolsaNo.Droid.Views;
 
+[assembly: ExportRenderer(typeof(SolsaNo.Views.Circle), typeof(SolsaNo.Droid.CustomRenderers.CircleRenderer))]
+
 namespace SolsaNo.Droid.CustomRenderers
 {
     [Preserve(AllMembers = true)]

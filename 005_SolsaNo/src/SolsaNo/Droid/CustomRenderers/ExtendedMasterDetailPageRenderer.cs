@@ -3,7 +3,7 @@ using Android.Runtime;
 using Android.Views;
 using SolsaNo.CustomControls;
 using SolsaNo.Droid.CustomRenderers;
-using Android.Support.V7.App;
+using AndroidX.AppCompat.App;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android.AppCompat;
 using AWindowManager = Android.Views.IWindowManager;

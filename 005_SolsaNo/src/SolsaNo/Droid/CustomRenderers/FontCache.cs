@@ -1,5 +1,4 @@
 using Android.Graphics;
-using PCLStorage;
 using SolsaNo;
 using SolsaNo.Droid.CustomRenderers;
 using Plugin.CurrentActivity;

@@ -1,4 +1,4 @@
-using Android.Support.V4.App;
+using AndroidX.Fragment.App;
 
 namespace SolsaNo.Droid.CustomRenderers
 {

@@ -1,6 +1,6 @@
 using Android.Content;
 using Android.OS;
-using Android.Support.V7.Widget;
+using AndroidX.AppCompat.Widget;
 using Android.Views;
 using Android.Widget;
 using SolsaNo.Droid.Helpers;
@@ -11,8 +11,10 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Xamarin.Forms.Platform.Android.AppCompat;
 using ContentPage = SolsaNo.Pages.Base.ContentPage;
-using SearchView = Android.Support.V7.Widget.SearchView;
+using SearchView = AndroidX.AppCompat.Widget.SearchView;
 using View = Android.Views.View;
+
+[assembly: ExportRenderer(typeof(Xamarin.Forms.NavigationPage), typeof(SolsaNo.Droid.CustomRenderers.MyNavigationPageRenderer))]
 
 namespace SolsaNo.Droid.CustomRenderers
 {
@@ -108,7 +110,7 @@ namespace SolsaNo.Droid.CustomRenderers
         {
             // Relies on a toolbar with this id in the page layout; inserting at index 0 puts the
             // search view before other toolbar children.
-            var toolbar = FindViewById<Android.Support.V7.Widget.Toolbar>(Resource.Id.toolbar);
+            var toolbar = FindViewById<AndroidX.AppCompat.Widget.Toolbar>(Resource.Id.toolbar);
             var searchView = CreateSearchBar();
             toolbar.AddView(searchView, 0);
 

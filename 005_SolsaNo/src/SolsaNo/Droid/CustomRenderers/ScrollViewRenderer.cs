@@ -2,6 +2,8 @@ using Android.Content;
 using Android.Views;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(SolsaNo.Views.ScrollView), typeof(SolsaNo.Droid.CustomRenderers.ScrollViewRenderer))]
+
 namespace SolsaNo.Droid.CustomRenderers
 {
     [Android.Runtime.Preserve(AllMembers = true)]

@@ -5,6 +5,8 @@ using SolsaNo.Droid.Helpers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(SolsaNo.Views.SearchBar), typeof(SolsaNo.Droid.CustomRenderers.SearchBarRenderer))]
+
 namespace SolsaNo.Droid.CustomRenderers
 {
     [Android.Runtime.Preserve(AllMembers = true)]

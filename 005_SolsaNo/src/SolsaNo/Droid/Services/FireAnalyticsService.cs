@@ -23,7 +23,11 @@ namespace SolsaNo.Droid.Services
 
         public void SetScreen(string screenName, string screenClassName)
         {
-            firebaseAnalytics.SetCurrentScreen(CrossCurrentActivity.Current.Activity, screenName, screenClassName);
+            // SetCurrentScreen is gone from Firebase Analytics; a screen_view event carries the same.
+            Bundle bundle = new Bundle();
+            bundle.PutString("screen_name", screenName);
+            bundle.PutString("screen_class", screenClassName);
+            firebaseAnalytics.LogEvent("screen_view", bundle);
         }
 
         public void Track(string @event, object properties)
@@ -32,7 +36,7 @@ namespace SolsaNo.Droid.Services
 
             // The public properties of the anonymous or POCO object are used as event parameters,
             // with the property name as the key.
-            var props = properties.GetType().GetProperties().ToList();
+            var props = properties.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0).ToList();
 
             foreach (var prop in props)
             {
@@ -64,7 +68,8 @@ namespace SolsaNo.Droid.Services
             }
 
 
-            firebaseAnalytics.LogEvent(@event, bundle);
+            // Firebase drops event names with spaces, e.g. "Connected to Mentor".
+            firebaseAnalytics.LogEvent(@event.Replace(' ', '_'), bundle);
         }
 
         public void Identify(string userId, string firstName, string lastName, string email, DateTimeOffset? DateCreated, bool isMentor, string myMentorId)

@@ -8,7 +8,7 @@ using SolsaNo.Droid.Views;
 using SolsaNo.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
-using Android.Support.V7.Widget;
+using AndroidX.AppCompat.Widget;
 using AutoCompleteTextView = SolsaNo.Views.AutoCompleteTextView;
 
 [assembly: ExportRenderer(typeof(AutoCompleteTextView), typeof(AutoCompleteTextViewRenderer))]
@@ -40,7 +40,7 @@ namespace SolsaNo.Droid.Views
                 
                 // This replaces the default input type, so the keyboard capitalises the first
                 // letter of each word.
-                textView.InputType = InputTypes.TextFlagCapWords;
+                textView.InputType = InputTypes.ClassText | InputTypes.TextFlagCapWords;
                 SetNativeControl(textView);
                 // This must run after SetNativeControl and after textView exists, because
                 // ApplyItemsSource writes to textView.Adapter.

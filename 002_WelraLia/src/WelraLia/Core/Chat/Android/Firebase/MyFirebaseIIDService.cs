@@ -6,7 +6,6 @@ using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Android.Widget;
-using Firebase.Iid;
 using Firebase.Messaging;
 using BravoTix.Client;
 using BravoTix.Common;
@@ -14,19 +13,17 @@ using JalneRo.Dtos;
 
 namespace WelraLia.Core.Chat.Android.Firebase
 {
-	[Service]
-	[IntentFilter(new[] { "com.google.firebase.INSTANCE_ID_EVENT" })]
-	public class MyFirebaseIIDService : FirebaseInstanceIdService
+	public class MyFirebaseIIDService
 	{
 		const string TAG = "MyFirebaseIIDService";
 
 		// This is async void, so any exception that escapes would crash the process; the catch
 		// keeps token refresh failures silent.
-		public override async void OnTokenRefresh()
+		public static async void OnTokenRefresh(string refreshedToken)
 		{
 			try
 			{
-				var refreshedToken = FirebaseInstanceId.Instance.Token;
+				Services.FCMTokenService.Token = refreshedToken;
 				Log.Debug(TAG, "Refreshed token received");
 				// Registers the new token with the chat backend; if this fails, the device keeps
 				// its old registration until the next refresh.

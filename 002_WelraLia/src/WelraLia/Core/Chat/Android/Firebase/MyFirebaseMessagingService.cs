@@ -41,6 +41,12 @@ namespace WelraLia.Core.Chat.Android.Firebase
 		}
 
 
+		// Firebase hands a new token here; it replaces the registration the chat backend holds.
+		public override void OnNewToken(string token)
+		{
+			MyFirebaseIIDService.OnTokenRefresh(token);
+		}
+
 		void SendNotification(RemoteMessage remoteMessage)
 		{
 			// Both keys are required; a data-only sync push shows nothing.

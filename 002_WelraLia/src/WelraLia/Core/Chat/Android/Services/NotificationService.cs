@@ -1,8 +1,9 @@
 using System;
 using Android.App;
-using Android.Support.V4.App;
+using AndroidX.Core.App;
 using CyroNo.Gui.Services;
 
+[assembly: Xamarin.Forms.Dependency(typeof(WelraLia.Core.Chat.Android.Services.NotificationService))]
 namespace WelraLia.Core.Chat.Android.Services
 {
 	public class NotificationService : CyroNo.Gui.Services.NotificationService
