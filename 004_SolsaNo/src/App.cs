@@ -323,7 +323,7 @@ namespace SolsaNo
             resources.Add("SearchTemplateSelector", new Views.SearchTemplateSelector());
             resources.Add("NullVisibilityConverter", new Converters.NullVisibilityConverter());
 
-            var inverseVisibilityConverter = new Views.ConverterGroup();
+            var inverseVisibilityConverter = new Converters.ConverterGroup();
             inverseVisibilityConverter.Add(new Converters.NullVisibilityConverter());
             inverseVisibilityConverter.Add(new Converters.InverseBooleanConverter());
             resources.Add("InverseVisibilityConverter", inverseVisibilityConverter);

@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Input;
 using BranchXamarinSDK;
 using FreshMvvm;
+using CyroNo.Gui;
 using CyroNo.Gui.PageModels;
 using SolsaNo.Helpers;
 using SolsaNo.Messages;
@@ -10,14 +14,142 @@ using SolsaNo.PageModels;
 using SolsaNo.PageModels.Oils;
 using SolsaNo.PageModels.Profile;
 using SolsaNo.PageModels.Recipes;
+using SolsaNo.PageModels.Contacts.Helpers;
 using SolsaNo.Services;
 using SolsaNo.Services.Interfaces;
+using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
+using Device = Xamarin.Forms.Device;
 
 namespace SolsaNo
 {
 	public partial class App : Application, IBranchBUOSessionInterface
 	{
+		ILocalSettings settings;
+		BotomTabbedNavigationContainer tabbedNavigation;
+		Page mainNavigation;
+		Page chatPage;
+		Page contactsPage;
+		string launchArgument;
+
+		public bool ContentDownloadStarted { get; set; }
+		public bool ContentDownloadEnded { get; set; }
+		public bool ContentDownloadSuccess { get; set; }
+
+		/// <summary>
+		/// A mentor code from a link opened before anyone signed up; sign-up sends it.
+		/// </summary>
+		public string MentorCode { get; set; }
+
+		/// <summary>
+		/// The mentor code typed into NotPremiumPopupView.
+		/// </summary>
+		public ICommand LoginCommand => new Command(async () =>
+		{
+			await PopupNavigation.PopAsync();
+			await ConnectToMentorFromLink(MentorCode);
+		});
+
+		/// <summary>
+		/// Chat settings for CyroNo.Gui, before the chat tab is built.
+		/// </summary>
+		void InitChat(User currentUser, string authToken)
+		{
+			var insight = FreshIOC.Container.Resolve<IInsightService>();
+
+			WelraLia.Core.WelraLiaCore.Insight = new ChatInsightService();
+			WelraLia.Core.Helpers.HLSettings.AuthToken = authToken;
+
+			ChatGui.Settings = new ChatGuiSettings
+			{
+				AppId = Constants.BravoTixId,
+				BravoTixUrl = Constants.BravoTixUrl,
+				RealTimeUrl = Constants.RealTimeUrl,
+				TochiResourceServer = Constants.TochiResourceServer,
+				HttpHandler = FreshIOC.Container.Resolve<INativeClientHandler>().GetNativeClientHandler(),
+				ExceptionReporter = new ExceptionReporter(insight),
+				GetUser = () => ToChatUser(settings.CurrentUser),
+				GetContacts = GetChatContacts,
+				GetPlaceholderHeader = () => MessageHelpers.GetEmptyStateMessage(settings.CurrentUser).Item1,
+				GetPlaceholderBody = () => MessageHelpers.GetEmptyStateMessage(settings.CurrentUser).Item2,
+				UpdateUnreadCount = count => FreshIOC.Container.Resolve<IUnreadCountService>().UpdateUnreadCount(count)
+			};
+
+			// Chat events for this user come on the user's own topic.
+			WelraLia.Core.Services.PubSubService.Instance.Connect(Constants.WebSocketServer, authToken, $"users/{currentUser.Id}")
+				.ContinueWith(t => insight.ReportError(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
+
+			Messenger.Instance.Subscribe<UserChangedMessage>(message =>
+				Messenger.Instance.Publish(new CyroNo.Gui.Messges.UserChangedMessage(this, ToChatUser(message.User))));
+		}
+
+		static JalneRo.Dtos.User ToChatUser(User user)
+		{
+			if (user == null) return null;
+
+			return new JalneRo.Dtos.User { Id = user.Id, FirstName = user.FirstName, LastName = user.LastName, PictureUri = user.PictureUri };
+		}
+
+		/// <summary>
+		/// The contacts that use the app.
+		/// </summary>
+		static async Task<IEnumerable<JalneRo.Dtos.User>> GetChatContacts()
+		{
+			var contacts = await FreshIOC.Container.Resolve<IContactService>().GetContactsLocal() ?? new List<Contact>();
+
+			return contacts.Where(x => x.UserId != Guid.Empty)
+				.Select(x => new JalneRo.Dtos.User { Id = x.UserId, FirstName = x.FirstName, LastName = x.LastName, PictureUri = x.PictureUri })
+				.ToList();
+		}
+
+		/// <summary>
+		/// Room for the bottom tab bar under each tab's page.
+		/// </summary>
+		Thickness AndroidTabbedPagePadding()
+		{
+			return new Thickness(0, 0, 0, 56);
+		}
+
+		/// <summary>
+		/// The mentor link carries the mentor's code as "m".
+		/// </summary>
+		public async void InitSessionComplete(BranchUniversalObject buo, BranchLinkProperties blp)
+		{
+			if (buo?.metadata != null && buo.metadata.TryGetValue("m", out var mentorCode))
+			{
+				await ConnectToMentorFromLink(mentorCode);
+			}
+		}
+
+		/// <summary>
+		/// Without the link's data the user types the code from the link.
+		/// </summary>
+		public void SessionRequestError(BranchError error)
+		{
+			Device.BeginInvokeOnMainThread(async () => await PopupNavigation.PushAsync(new Views.NotPremiumPopupView { BindingContext = this }));
+		}
+
+		async Task ConnectToMentorFromLink(string mentorCode)
+		{
+			if (string.IsNullOrWhiteSpace(mentorCode)) return;
+
+			var user = FreshIOC.Container.Resolve<IUserService>().GetCurrentUser();
+			if (user == null)
+			{
+				MentorCode = mentorCode;
+				return;
+			}
+
+			try
+			{
+				await FreshIOC.Container.Resolve<IConnectToMentorService>().ConnectToMentorFromBranchLink(user, mentorCode.Trim());
+			}
+			catch (Exception ex)
+			{
+				FreshIOC.Container.Resolve<IInsightService>().ReportError(ex);
+			}
+		}
+
 		/// <summary>
 		/// nameof gives each key a value equal to its own name, so Oil is "Oil"; renaming a member
 		/// changes the key string too.
@@ -138,7 +270,7 @@ namespace SolsaNo
 				Owner.mainNavigation = Owner.tabbedNavigation;
 
 				// If we are contacting our mentor directly, go straight to chat
-				if (!string.IsNullOrEmpty(chatChannelId))
+				if (!string.IsNullOrEmpty(chatChannelId) && Owner.chatPage != null)
 				{
 					Owner.tabbedNavigation.CurrentPage = Owner.chatPage;
 				}

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Fusillade;
 using WelraLia.Core;
 using SolsaNo.DAL.Interfaces;
 using SolsaNo.Models;

@@ -1,12 +1,11 @@
 using System;
 using Newtonsoft.Json;
-using SolsaNo.Exceptions;
 using SolsaNo.Extensions;
 using SolsaNo.Models.Interfaces;
 
 namespace SolsaNo.Models
 {
-    public class Mentor : DatabaseModel, IMentor
+    public class Mentor : DatabaseModel, IMentor, IPerson
     {
         #region Properties
 

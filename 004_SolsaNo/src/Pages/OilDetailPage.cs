@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SolsaNo.PageModels;
 using SolsaNo.Pages.Base;
-using static SolsaNo.Utils.Log;
 
 namespace SolsaNo.Pages
 {

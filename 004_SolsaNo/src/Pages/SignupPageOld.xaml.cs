@@ -5,7 +5,6 @@ using Plugin.Messaging;
 using SolsaNo.ViewModels;
 
 
-using SolsaNo.Persistence;
 using System.Collections.Concurrent;
 using SolsaNo.Views;
 

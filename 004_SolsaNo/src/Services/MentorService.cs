@@ -7,7 +7,6 @@ using TinyMessenger;
 using System.Threading.Tasks;
 using SolsaNo.Messages;
 using Newtonsoft.Json;
-using SolsaNo.Logging;
 using System.Security.Cryptography;
 using TochiCoreApi.Dtos;
 

@@ -9,6 +9,7 @@ using SolsaNo.PageModels;
 using SolsaNo.Services.Base;
 using SolsaNo.Services.Interfaces;
 using Xamarin.Forms;
+using Device = Xamarin.Forms.Device;
 
 namespace SolsaNo.Services
 {
@@ -44,7 +45,7 @@ namespace SolsaNo.Services
             Messenger.Instance.Publish(new AddContactMessage(this, contact));
             // An unparsable or missing-value PushType becomes 0, which is then compared as a
             // PushActions value.
-            var pushType = pushData["PushType"];
+            pushData.TryGetValue("PushType", out var pushType);
             int.TryParse(pushType, out var pushTypeInt);
 
             // Every contact push adds the contact; only a Connect push also shows the toast.

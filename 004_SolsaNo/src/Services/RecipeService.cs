@@ -110,7 +110,7 @@ namespace SolsaNo.Services
 		    if (oldRateRecipe != null)
 				user.RecipeVotes.Remove(oldRateRecipe);
 
-		    if(vote != Vote.None)
+		    if(vote != Vote.Neutral)
 				user.RecipeVotes.Add(new RecipeVote{ RecipeId = recipe.Id, Vote = (int) vote });
 			var newRecipe = await tochiApi.VoteOnRecipe(new RateRecipeDTO
 			{

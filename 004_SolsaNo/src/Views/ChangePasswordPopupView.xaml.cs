@@ -1,4 +1,3 @@
-using SolsaNo.Controls;
 using Xamarin.Forms.Xaml;
 
 namespace SolsaNo.Views

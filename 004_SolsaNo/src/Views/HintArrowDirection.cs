@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using SolsaNo.Views.Common;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

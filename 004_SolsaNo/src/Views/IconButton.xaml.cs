@@ -1,4 +1,3 @@
-using WelraLia.Core.Contacts.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -38,7 +38,7 @@ namespace SolsaNo.Views
         /// </summary>
         void OnItemTapped(object sender, ItemTappedEventArgs e)
         {
-            if (e.Item != null && ItemClickCommand != null && ItemClickCommand.CanExecute(e))
+            if (e.Item != null && ItemClickCommand != null && ItemClickCommand.CanExecute(e.Item))
             {
                 ItemClickCommand.Execute(e.Item);
                 SelectedItem = null;

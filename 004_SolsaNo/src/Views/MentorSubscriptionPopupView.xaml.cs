@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 using SolsaNo.Services;
 using SolsaNo.Messages;
 using SolsaNo.Helpers.StringFormatters;
-using SolsaNo.Elements;
 
 namespace SolsaNo.Views {
 	[XamlCompilation(XamlCompilationOptions.Compile)]

@@ -112,7 +112,7 @@ namespace SolsaNo.Views
 
                     // This runs on a background task, so the margin and child changes are made on
                     // the main thread.
-                    Device.BeginInvokeOnMainThread(async () => {
+                    Xamarin.Forms.Device.BeginInvokeOnMainThread(async () => {
 
                         this.hintBox.Margin = new Thickness(x, y, 0, 0);
                         this.grid.Children.Add(hintBox);

@@ -110,7 +110,7 @@ namespace SolsaNo.Views
 
             // On UWP the label gets plain text. ToString joins the span texts, so bold on the
             // title and oil names is lost there.
-            if (Device.RuntimePlatform != Device.UWP)
+            if (Xamarin.Forms.Device.RuntimePlatform != Xamarin.Forms.Device.UWP)
             {
                 label.FormattedText = text;
             }

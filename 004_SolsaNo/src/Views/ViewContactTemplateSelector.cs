@@ -2,7 +2,7 @@ using SolsaNo.Views.Contacts;
 
 namespace SolsaNo.Views
 {
-    using Models.Contact;
+    using static Models.Contact;
     using Xamarin.Forms;
 
     /// <summary>

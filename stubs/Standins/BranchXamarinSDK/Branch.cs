@@ -15,6 +15,10 @@ namespace BranchXamarinSDK
 
     public class BranchUniversalObject
     {
+        /// <summary>
+        /// The link's own keys and values.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> metadata = new System.Collections.Generic.Dictionary<string, string>();
     }
 
     public class BranchLinkProperties

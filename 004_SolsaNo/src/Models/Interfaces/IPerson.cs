@@ -2,7 +2,7 @@ using System;
 
 namespace SolsaNo.Models.Interfaces
 {
-    public interface IPerson
+    public interface IPerson : WelraLia.Core.Models.IPerson
     {
         /// <summary>
         /// Id and UserId are separate Guids; this interface does not tie them together.

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 namespace SolsaNo.Pages.Legal
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Pages/Legal/PrivacyPolicyPage.xaml")]
     public partial class PrivacyPolicyPage : ContentPage
     {
         public PrivacyPolicyPage()

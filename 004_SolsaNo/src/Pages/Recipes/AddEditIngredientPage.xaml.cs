@@ -9,7 +9,6 @@ using System;
 
 namespace SolsaNo.Pages.Recipes
 {
-    [XamlFilePath("Pages/Recipes/AddEditIngredientPage.xaml")]
     public partial class AddEditIngredientPage : SolsaNo.Pages.Base.ContentPage
     {
         /// <summary>

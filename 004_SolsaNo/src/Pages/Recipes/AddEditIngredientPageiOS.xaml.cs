@@ -5,7 +5,7 @@ using Xamarin.Forms.Xaml;
 
 namespace SolsaNo.Pages.Recipes {
 	[XamlCompilation (XamlCompilationOptions.Compile)]
-	public partial class AddEditIngredientPageiOS : ContentPage {
+	public partial class AddEditIngredientPageiOS : Xamarin.Forms.ContentPage {
 		public AddEditIngredientPageiOS () {
 			// Builds the XAML form; bindings stay empty until a BindingContext is assigned.
 			InitializeComponent ();

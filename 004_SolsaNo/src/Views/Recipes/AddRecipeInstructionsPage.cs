@@ -5,7 +5,6 @@ namespace SolsaNo.Views.Recipes {
     using Xamarin.Forms.Xaml;
     
     
-    [Xamarin.Forms.Xaml.XamlFilePathAttribute("Views/Recipes/AddRecipeInstructionsPage.xaml")]
     public partial class AddRecipeInstructionsPage : global::Xamarin.Forms.StackLayout {
         
         public AddRecipeInstructionsPage() {

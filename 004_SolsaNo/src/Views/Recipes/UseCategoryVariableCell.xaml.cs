@@ -61,6 +61,7 @@ namespace SolsaNo.Views.Recipes
 		public UseCategoryVariableCell ()
 		{
 			InitializeComponent ();
+			StackLayout.Children.Add (stackLayout);
 		}
 	}
 }

@@ -9,6 +9,7 @@ using SolsaNo.PageModels.Contacts.Helpers.Interface;
 using SolsaNo.Services;
 using SolsaNo.Services.Interfaces;
 using Xamarin.Forms;
+using Device = Xamarin.Forms.Device;
 
 namespace SolsaNo.PageModels.Contacts.Helpers
 {

@@ -12,6 +12,7 @@ using SolsaNo.Services;
 using SolsaNo.Services.Interfaces;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
+using Device = Xamarin.Forms.Device;
 
 namespace SolsaNo.PageModels.Contacts.Helpers
 {

@@ -10,6 +10,8 @@ using AView = Android.Views.View;
 using ATextView = Android.Widget.TextView;
 using AUnidades = Android.Util;
 
+[assembly: ResolutionGroupName("SolsaNo")]
+[assembly: ExportEffect(typeof(SolsaNo.Droid.Effects.AndroidLineSpacingEffect), "LineSpacingEffect")]
 namespace SolsaNo.Droid.Effects
 {
     [Preserve(AllMembers = true)]

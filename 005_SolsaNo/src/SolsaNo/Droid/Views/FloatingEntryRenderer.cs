@@ -9,18 +9,18 @@ using Android.Content;
 using Android.Runtime;
 using Xamarin.Forms.Platform.Android;
 using Xamarin.Forms;
-using Android.Support.V7.Widget;
-using Android.Support.Design.Widget;
+using AndroidX.AppCompat.Widget;
+using Google.Android.Material.TextField;
 
-[assembly: ExportRenderer(typeof(FloatingEntryView), typeof(FloatingEntryRenderer))]
+[assembly: ExportRenderer(typeof(FloatingEntry), typeof(FloatingEntryRenderer))]
 namespace SolsaNo.Droid.Views
 {
     /// <summary>
-    /// Renders a FloatingEntryView as a TextInputLayout wrapping a single-line AppCompatEditText,
+    /// Renders a FloatingEntry as a TextInputLayout wrapping a single-line AppCompatEditText,
     /// giving a hint that floats above the text.
     /// </summary>
     [Preserve(AllMembers = true)]
-    public class FloatingEntryRenderer : ViewRenderer<FloatingEntryView, TextInputLayout>
+    public class FloatingEntryRenderer : ViewRenderer<FloatingEntry, TextInputLayout>
     {
         TextInputLayout layout;
         AppCompatEditText editText;
@@ -33,7 +33,7 @@ namespace SolsaNo.Droid.Views
         {
         }
 
-        protected override void OnElementChanged(ElementChangedEventArgs<FloatingEntryView> e)
+        protected override void OnElementChanged(ElementChangedEventArgs<FloatingEntry> e)
         {
             base.OnElementChanged(e);
             if (Control == null)
@@ -92,30 +92,30 @@ namespace SolsaNo.Droid.Views
         {
             base.OnElementPropertyChanged(sender, e);
 
-            var view = (sender as FloatingEntryView);
+            var view = (sender as FloatingEntry);
 
-            if (e.PropertyName == FloatingEntryView.TextProperty.PropertyName)
+            if (e.PropertyName == FloatingEntry.TextProperty.PropertyName)
             {
                 if (!changingText)
                     editText.Text = view.Text;
             }
-            else if (e.PropertyName == FloatingEntryView.PlaceholderProperty.PropertyName)
+            else if (e.PropertyName == FloatingEntry.PlaceholderProperty.PropertyName)
             {
                 editText.Hint = view.Placeholder;
             }
-            else if (e.PropertyName == FloatingEntryView.KeyboardProperty.PropertyName)
+            else if (e.PropertyName == FloatingEntry.KeyboardProperty.PropertyName)
             {
                 SetKeyboard(view.Keyboard, view.IsPassword);
             }
-            else if (e.PropertyName == FloatingEntryView.TextColorProperty.PropertyName)
+            else if (e.PropertyName == FloatingEntry.TextColorProperty.PropertyName)
             {
                 SetTextColor(view.TextColor);
             }
-            else if (e.PropertyName == FloatingEntryView.PlaceholderColorProperty.PropertyName)
+            else if (e.PropertyName == FloatingEntry.PlaceholderColorProperty.PropertyName)
             {
                 SetPlaceholderColor(view.PlaceholderColor);
             }
-            else if (e.PropertyName == FloatingEntryView.IsPasswordProperty.PropertyName)
+            else if (e.PropertyName == FloatingEntry.IsPasswordProperty.PropertyName)
             {
                 editText.InputType = InputTypes.ClassText | InputTypes.TextVariationPassword;
             }

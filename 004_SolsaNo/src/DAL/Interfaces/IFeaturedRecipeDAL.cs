@@ -1,0 +1,8 @@
+using SolsaNo.Models;
+
+namespace SolsaNo.DAL.Interfaces
+{
+    public interface IFeaturedRecipeDAL : IBaseDAL<FeaturedRecipe>
+    {
+    }
+}

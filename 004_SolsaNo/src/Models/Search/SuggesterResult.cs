@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+namespace SolsaNo.Models.Search
+{
+    /// <summary>
+    /// The search service's suggest answer: {"value":[{"@search.text": "..."}]}.
+    /// </summary>
+    public class SuggesterResult
+    {
+        [JsonProperty("value")]
+        public List<Suggestion> Value { get; set; }
+
+        public class Suggestion
+        {
+            [JsonProperty("@search.text")]
+            public string SearchText { get; set; }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using SolsaNo.PageModels.Base;
+
+namespace SolsaNo.PageModels.Contacts
+{
+    public class CreateGroupNamePageModel : BasePageModel
+    {
+    }
+}

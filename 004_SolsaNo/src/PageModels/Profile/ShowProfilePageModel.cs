@@ -1,0 +1,8 @@
+using SolsaNo.PageModels.Base;
+
+namespace SolsaNo.PageModels.Profile
+{
+    public class ShowProfilePageModel : BasePageModel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using SolsaNo.PageModels.Base;
+
+namespace SolsaNo.PageModels.Recipes
+{
+    public class RecipesHomePageModel : BasePageModel
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace TochiCoreApi.Dtos
+{
+    public class UpdateShareMessageRequestDto
+    {
+        public string ShareMessage { get; set; }
+    }
+}
