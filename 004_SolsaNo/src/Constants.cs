@@ -17,6 +17,8 @@ namespace SolsaNo
         public static readonly string RealTimeUrl = "https://realtime.solsano.example";
 
         public static readonly string WebSocketServer = "mq.solsano.example";
+
+        public static readonly string SearchUrl = "https://search.solsano.example";
         /// <summary>
         /// As a const, this value is copied into any assembly that references it at compile time,
         /// unlike the readonly fields.

@@ -84,6 +84,9 @@ namespace SolsaNo.Phone
         public IDisposable Toast(ToastConfig config)
         {
             phone.Print($"[toast] {config.Message}" + (config.Action == null ? "" : $" [{config.Action.Text}]"));
+            // "toast" taps the action button of the last toast that has one.
+            if (config.Action != null)
+                phone.Commands["toast"] = _ => config.Action.Action?.Invoke();
             return new Dismiss();
         }
 
@@ -152,6 +155,11 @@ namespace SolsaNo.Phone
                 return Task.FromResult(path == null ? null : new MediaFile(path));
             }
         }
+
+        /// <summary>
+        /// The camera takes the next photo given with "photo PATH".
+        /// </summary>
+        public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options) => PickPhotoAsync();
 
         public void Show(PhotoBrowser photoBrowser) =>
             phone.Print($"[photo browser] {string.Join(", ", photoBrowser.Photos.Select((p, i) => (i == photoBrowser.StartIndex ? "*" : "") + p.URL))}");

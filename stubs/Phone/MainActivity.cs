@@ -45,6 +45,8 @@ namespace SolsaNo.Phone
             app.ScreenDensity = 2;
             activity.App = app;
             activity.Phone.App = app;
+            // The chat tab's badge, as the Android tab bar takes it.
+            Services.Messenger.Instance.Subscribe<UnreadCountUpdatedMessage>(m => activity.Phone.Print($"[chat tab badge] {m.UnreadCount}"));
             activity.AddCommands();
             app.SendStart();
             activity.Phone.Settle();
@@ -96,7 +98,11 @@ namespace SolsaNo.Phone
                     var query = HttpUtility.ParseQueryString(link.Query);
                     foreach (var key in query.AllKeys.Where(k => k != null))
                         buo.metadata[key] = query[key];
-                    App.InitSessionComplete(buo, new BranchLinkProperties());
+                    // A link whose data Branch cannot read reaches the app as a session error.
+                    if (buo.metadata.Count == 0)
+                        App.SessionRequestError(new BranchError());
+                    else
+                        App.InitSessionComplete(buo, new BranchLinkProperties());
                 }
                 else
                     App.SendOnAppLinkRequestReceived(link);

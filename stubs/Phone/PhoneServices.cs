@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
@@ -92,14 +93,21 @@ namespace SolsaNo.Phone
     }
 
     /// <summary>
-    /// The phone's own address book: DATA/contacts.json when present.
+    /// The phone's own address book: DATA/contacts.json when present; a contact's photo is its "PictureStream" (base64).
     /// </summary>
     public class LocalContactService : ILocalContactService
     {
         public IEnumerable<Contact> GetAllContacts()
         {
             var path = Path.Combine(Standins.DeviceStorage.DataPath, "contacts.json");
-            return File.Exists(path) ? JsonConvert.DeserializeObject<List<Contact>>(File.ReadAllText(path)) : new List<Contact>();
+            if (!File.Exists(path))
+                return new List<Contact>();
+            return Newtonsoft.Json.Linq.JArray.Parse(File.ReadAllText(path)).Select(entry =>
+            {
+                var contact = entry.ToObject<Contact>();
+                contact.PictureStream = (byte[])entry["PictureStream"];
+                return contact;
+            }).ToList();
         }
     }
 

@@ -132,6 +132,9 @@ namespace SolsaNo.Phone
                 case ListView list:
                     WalkList(list, depth);
                     return;
+                case Views.Checkbox c:
+                    Add(depth, $"(check {(c.IsToggled ? "x" : " ")})", id, c, () => c.Command?.Execute(null), row);
+                    return;
                 case ItemsView items:
                     WalkItems(items, depth);
                     return;
@@ -163,12 +166,14 @@ namespace SolsaNo.Phone
             var templated = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
             if (list.Header is View header)
                 Walk(header, depth + 1);
+            if (list.IsPullToRefreshEnabled)
+                Add(depth + 1, "(pull to refresh)", null, list, () => ((IListViewController)list).SendRefreshing());
             if (list.IsGroupingEnabled)
             {
                 for (var g = 0; g < templated.Count; g++)
                 {
                     var group = templated.GetGroup(g);
-                    Add(depth + 1, $"-- {group.HeaderContent?.BindingContext?.ToString() ?? group.Name}", null, null, null);
+                    Add(depth + 1, $"-- {group.Name ?? group.HeaderContent?.BindingContext?.ToString()}", null, null, null);
                     for (var i = 0; i < group.Count; i++)
                         AddCell(list, group[i], g, i, depth + 1);
                 }

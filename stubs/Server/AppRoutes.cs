@@ -27,7 +27,14 @@ namespace SolsaNo.Server
                     if (store["users"].Any(u => string.Equals((string)u["LoginEmail"], email, StringComparison.OrdinalIgnoreCase)))
                         return Results.Conflict("A user with this e-mail exists");
                     user["Id"] = Guid.NewGuid();
-                    user["CustomerEmail"] ??= email;
+                    user["DateCreated"] = DateTimeOffset.UtcNow;
+                    if (string.IsNullOrEmpty((string)user["CustomerEmail"]))
+                        user["CustomerEmail"] = email;
+                    // The account's standing is the server's: a new user has no subscription, mentorship or mentor.
+                    foreach (var flag in new[] { "IsSubscribed", "IsMentor", "IsAdmin", "IsConnectedToMentor", "HasLoggedIn" })
+                        user[flag] = false;
+                    user["MentorCode"] = null;
+                    user["MyMentorId"] = Guid.Empty;
                     store.Save("users", user);
                     return TokenResponse(store, (Guid)user["Id"]);
                 }
@@ -52,7 +59,7 @@ namespace SolsaNo.Server
             app.MapPost("/users/UserLoggedIn/{userId:guid}", (HttpContext ctx, Guid userId) => WithUser(store, ctx, user =>
             {
                 if ((Guid)user["Id"] != userId)
-                    return Results.Forbid();
+                    return Results.StatusCode(StatusCodes.Status403Forbidden);
                 user["HasLoggedIn"] = true;
                 return Results.Ok();
             }));

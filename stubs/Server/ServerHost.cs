@@ -34,6 +34,10 @@ namespace SolsaNo.Server
             builder.WebHost.UseUrls(urls);
             host.app = builder.Build();
             AppRoutes.Map(host.app, host.Store, host.Broker);
+            AccountRoutes.Map(host.app, host.Store, host.Broker);
+            RecipeRoutes.Map(host.app, host.Store, host.Broker);
+            OilRoutes.Map(host.app, host.Store, host.Broker);
+            ContactRoutes.Map(host.app, host.Store, host.Broker);
             ChatRoutes.Map(host.app, host.Store, host.Broker);
             await host.app.StartAsync();
             host.Url = host.app.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>().Addresses.First();

@@ -28,5 +28,7 @@ namespace SolsaNo.Helpers
         public bool CheckVisible { get; set; }
 
         public Command ChangeCheckedCommand { get; }
+
+        public override string ToString() => Value?.ToString();
     }
 }

@@ -1,9 +1,12 @@
 using Acr.UserDialogs;
+using CyroNo.Gui.PageModels;
 using FreshMvvm;
 using SolsaNo.Services;
 using SolsaNo.Services.Interfaces;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
+using Xamarin.Forms;
 
 namespace SolsaNo.Helpers
 {
@@ -163,6 +166,30 @@ namespace SolsaNo.Helpers
                 });
             communicationService.EmailMyMentor();
         }
+        /// <summary>
+        /// "Chat Me!": the chat with the mentor when chat is on, else a choice of the ways above.
+        /// </summary>
+        public static async Task ChatMe()
+        {
+            var mentor = FreshIOC.Container.Resolve<IMentorService>().GetMyMentor();
+
+            if (FreshIOC.Container.Resolve<ILocalSettings>().ChatEnabled)
+            {
+                var tabs = (TabbedPage)((MasterDetailPage)Application.Current.MainPage).Detail;
+                var chatTab = tabs.Children.OfType<NavigationPage>().First(x => x.RootPage.BindingContext is ChatConversationListPageModel);
+                tabs.CurrentPage = chatTab;
+                await ((ChatConversationListPageModel)chatTab.RootPage.BindingContext).ShowChannelByContact(mentor.Id);
+                return;
+            }
+
+            var config = new ActionSheetConfig { Title = $"Contact {mentor.MentorName}", Cancel = new ActionSheetOption("Cancel") };
+            config.Options.Add(new ActionSheetOption("Call", Call));
+            config.Options.Add(new ActionSheetOption("Text", Text));
+            config.Options.Add(new ActionSheetOption("Email", Email));
+            config.Options.Add(new ActionSheetOption("Website", async () => await WebClicked()));
+            FreshIOC.Container.Resolve<IUserDialogs>().ActionSheet(config);
+        }
+
         /// <summary>
         /// Opens the mentor's website; does nothing, silently, when there is no mentor or no site.
         /// </summary>

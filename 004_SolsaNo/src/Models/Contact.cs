@@ -275,10 +275,10 @@ namespace SolsaNo.Models
         public Contact DeepClone()
         {
             var clone = (Contact) MemberwiseClone();
-            Notes = Notes.ToList();
-            PhoneNumbers = PhoneNumbers.ToList();
-            EmailAddresses = EmailAddresses.ToList();
-            Addresses = Addresses.ToList();
+            clone.Notes = Notes.ToList();
+            clone.PhoneNumbers = PhoneNumbers.ToList();
+            clone.EmailAddresses = EmailAddresses.ToList();
+            clone.Addresses = Addresses.ToList();
             return clone;
         }
 

@@ -1,4 +1,5 @@
 using System.Windows.Input;
+using SolsaNo.Helpers;
 using SolsaNo.Messages;
 using SolsaNo.Models;
 using SolsaNo.PageModels.Base;
@@ -40,6 +41,12 @@ namespace SolsaNo.PageModels
 
         public ICommand CancelCommand => new Command(() => Messenger.Instance.Publish(new HidePopupMessage(this)));
 
+        public ICommand ChatMeCommand => new Command(async () =>
+        {
+            Messenger.Instance.Publish(new HidePopupMessage(this));
+            await ContactHelper.ChatMe();
+        });
+
         public ICommand ShowFavoriteRecipesCommand => new Command(() => ShowRecipes(RecipeFilterType.Favorite));
 
         public ICommand ShowMyRecipesCommand => new Command(() => ShowRecipes(RecipeFilterType.Mine));
@@ -60,6 +67,7 @@ namespace SolsaNo.PageModels
             Mentor = mentorService.GetMyMentor();
 
             Messenger.Instance.Subscribe<UserChangedMessage>(message => User = message.User);
+            Messenger.Instance.Subscribe<UserRefreshedMessage>(message => User = message.User);
             Messenger.Instance.Subscribe<MentorChangedMessage>(message => Mentor = message.Mentor);
         }
 

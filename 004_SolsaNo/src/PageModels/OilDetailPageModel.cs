@@ -15,7 +15,7 @@ namespace SolsaNo.PageModels
 {
     public class OilDetailPageModel : BasePageModel
     {
-        static readonly Dictionary<string, string> attributeNames = new Dictionary<string, string>
+        internal static readonly Dictionary<string, string> attributeNames = new Dictionary<string, string>
         {
             { "a", "Aromatic" },
             { "t", "Topical" },

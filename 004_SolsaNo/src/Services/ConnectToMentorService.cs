@@ -109,7 +109,7 @@ namespace SolsaNo.Services
             {
                 var currentMentor = mentorService.GetMyMentor();
 
-                if (remoteMentor.Id != currentMentor.Id)
+                if (remoteMentor.Id != currentMentor?.Id)
                 {
                     await ConnectToMentor(remoteMentor, user);
                 }
@@ -120,7 +120,7 @@ namespace SolsaNo.Services
             }
         }
 
-        private async Task<Mentor> LookupMentor(string mentorCode)
+        public async Task<Mentor> LookupMentor(string mentorCode)
         {
             // Codes shorter than 3 characters are rejected before any API call.
             if (mentorCode == null || mentorCode.Length < 3)
@@ -151,7 +151,7 @@ namespace SolsaNo.Services
             return mentor;
         }
 
-        private async Task ConnectToMentor(Mentor mentor, User user)
+        public async Task ConnectToMentor(Mentor mentor, User user)
         {
             if (mentor != null)
             {

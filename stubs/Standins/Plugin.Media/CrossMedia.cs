@@ -24,6 +24,13 @@ namespace Plugin.Media.Abstractions
     {
         // Null when the user picked nothing.
         Task<MediaFile> PickPhotoAsync();
+
+        // Null when the user took no photo.
+        Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options);
+    }
+
+    public class StoreCameraMediaOptions
+    {
     }
 
     public class MediaFile

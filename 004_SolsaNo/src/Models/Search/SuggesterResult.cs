@@ -1,10 +1,11 @@
+using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 
 namespace SolsaNo.Models.Search
 {
     /// <summary>
-    /// The search service's suggest answer: {"value":[{"@search.text": "..."}]}.
+    /// The search service's suggest answer: {"value":[{"@search.text": "...", "Id": recipe id}]}.
     /// </summary>
     public class SuggesterResult
     {
@@ -15,6 +16,8 @@ namespace SolsaNo.Models.Search
         {
             [JsonProperty("@search.text")]
             public string SearchText { get; set; }
+
+            public Guid Id { get; set; }
         }
     }
 }

@@ -1,5 +1,10 @@
 using System.ComponentModel;
+using System.Windows.Input;
+using FreshMvvm;
+using FreshTinyIoC;
 using SolsaNo.Models;
+using SolsaNo.Services.Interfaces;
+using Xamarin.Forms;
 
 namespace SolsaNo.PageModels.Recipes
 {
@@ -19,6 +24,14 @@ namespace SolsaNo.PageModels.Recipes
         public Recipe Recipe { get; set; }
 
         public AddRecipePageModel AddRecipePageModel { get; set; }
+
+        public ICommand HideKeyboardCommand => new Command(() =>
+        {
+            if (FreshTinyIoCContainer.Current.CanResolve<IKeyboardService>())
+            {
+                FreshIOC.Container.Resolve<IKeyboardService>().HideKeyboard();
+            }
+        });
 
         protected void RaisePropertyChanged(string propertyName)
         {

@@ -33,5 +33,16 @@ namespace SolsaNo.Pages.Base
         public Action OnSearchFocused { get; set; }
 
         public new ObservableCollection<ToolbarItem> ToolbarItems { get; } = new ObservableCollection<ToolbarItem>();
+
+        /// <summary>
+        /// The toolbar list is no child of the page, so its items take the page's binding context here.
+        /// </summary>
+        protected override void OnBindingContextChanged()
+        {
+            base.OnBindingContextChanged();
+
+            foreach (var item in ToolbarItems)
+                SetInheritedBindingContext(item, BindingContext);
+        }
     }
 }

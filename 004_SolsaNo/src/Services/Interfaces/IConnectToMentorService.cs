@@ -10,5 +10,7 @@ namespace SolsaNo.Services.Interfaces
         /// Both calls take the User to change; the branch-link path gets only a mentor code.
         /// </summary>
         Task ConnectToMentorFromBranchLink(User user, string mentorCode);
+        Task<Mentor> LookupMentor(string mentorCode);
+        Task ConnectToMentor(Mentor mentor, User user);
     }
 }

@@ -162,8 +162,7 @@ namespace SolsaNo.PageModels.Contacts.Helpers
         {
             if (data is IEnumerable<Contact> cache)
             {
-                List<Contact> contacts = new List<Contact>();
-                contacts?.AddRange(cache);
+                _contacts?.AddRange(cache);
             }
 
             return Task.FromResult(0);
@@ -244,11 +243,10 @@ namespace SolsaNo.PageModels.Contacts.Helpers
                 });
             });
 
-            // This message opens the mentor's contact page, and only when MentorContact is a
-            // Contact.
-            Messenger.Instance.Subscribe<ContactViewChangedMessage>(async (_) =>
+            // This message opens the contact of the user it names, the mentor's included.
+            Messenger.Instance.Subscribe<ContactViewChangedMessage>(async (message) =>
             {
-                await ItemClicked(pm, MentorContact);
+                await ItemClicked(pm, _contacts?.Append(MentorContact).FirstOrDefault(x => x?.UserId == message.UserId));
             });
         }
 
@@ -307,7 +305,7 @@ namespace SolsaNo.PageModels.Contacts.Helpers
         {
             // Nothing happens until Init has filled _contacts, and a contact whose UserId is the
             // user's own mentor is never added, which keeps the mentor out of the list.
-            if (_contacts != null && contact.UserId != pm.User.MyMentorId)
+            if (_contacts != null && contact.UserId != pm.Mentor?.Id)
             {
                 // Matching is by contact Id, so an edited contact replaces its old entry instead
                 // of appearing twice. The new entry is appended at the end, and grouping by name

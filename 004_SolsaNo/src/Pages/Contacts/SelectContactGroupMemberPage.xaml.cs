@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace SolsaNo.Pages.Contacts
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class SelectContactGroupMemberPage : ContentPage
+	{
+		public SelectContactGroupMemberPage()
+		{
+			InitializeComponent();
+		}
+	}
+}
