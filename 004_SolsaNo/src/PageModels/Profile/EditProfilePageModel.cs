@@ -2,11 +2,9 @@ using System;
 using System.Windows.Input;
 using Acr.UserDialogs;
 using Plugin.Media;
-using SolsaNo.Messages;
 using SolsaNo.Models;
 using SolsaNo.PageModels.Base;
 using SolsaNo.PageModels.Tutorial;
-using SolsaNo.Services;
 using SolsaNo.Services.Interfaces;
 using Xamarin.Forms;
 
