@@ -196,6 +196,9 @@ namespace SolsaNo
 		void SubscribeMessages()
 		{
 			Messenger.Instance.Subscribe<UserChangedMessage>(message => FreshIOC.Container.Resolve<IUserService>().SetCurrentUser(message.User));
+			// The chat pages follow the app's user under the chat's own message.
+			Messenger.Instance.Subscribe<UserChangedMessage>(message =>
+				Messenger.Instance.Publish(new CyroNo.Gui.Messges.UserChangedMessage(this, ToChatUser(message.User))));
 			Messenger.Instance.Subscribe<ShowProfileMessage>(message => Device.BeginInvokeOnMainThread(async () => await ShowProfile()));
 			Messenger.Instance.Subscribe<ShowSettingsMessage>(message => Device.BeginInvokeOnMainThread(async () => await PushOnCurrentTab<SettingsPageModel>()));
 			Messenger.Instance.Subscribe<ShowReferralHomeMessage>(message => Device.BeginInvokeOnMainThread(async () => await PushOnCurrentTab<SolsaNo.PageModels.Referral.ReferralHomePageModel>()));
@@ -356,9 +359,6 @@ namespace SolsaNo
 			// Chat events for this user come on the user's own topic.
 			WelraLia.Core.Services.PubSubService.Instance.Connect(Constants.WebSocketServer, authToken, $"users/{currentUser.Id}")
 				.ContinueWith(t => insight.ReportError(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
-
-			Messenger.Instance.Subscribe<UserChangedMessage>(message =>
-				Messenger.Instance.Publish(new CyroNo.Gui.Messges.UserChangedMessage(this, ToChatUser(message.User))));
 		}
 
 		/// <summary>
