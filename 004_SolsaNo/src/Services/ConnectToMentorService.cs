@@ -12,12 +12,14 @@ namespace SolsaNo.Services
         private readonly IMentorService mentorService;
         private readonly IUserService userService;
         private readonly IContactService contactService;
+        private readonly ILocalSettings settings;
 
-        public ConnectToMentorService(IMentorService mentorService,IUserService userService, IContactService contactService)
+        public ConnectToMentorService(IMentorService mentorService,IUserService userService, IContactService contactService, ILocalSettings settings)
         {
             this.mentorService = mentorService;
             this.userService = userService;
             this.contactService = contactService;
+            this.settings = settings;
         }
 
         /// <summary>
@@ -203,6 +205,18 @@ namespace SolsaNo.Services
                     return;
 
                 }
+
+                // The new mentor's card comes down with the contacts, as a pull to refresh brings it.
+                try
+                {
+                    await contactService.DownloadContacts(user.Id, settings.ContentLastUpdated);
+                }
+                catch (Exception ex)
+                {
+                    InsightService.Instance.ReportError(ex);
+                }
+
+                Messenger.Instance.Publish(new ConnectedToMentorMessage(this));
 
                 // Tracking runs only after a successful connect; the failure path returns earlier.
                 MixpanelService.Current.Track("Connected to Mentor", new System.Collections.Generic.Dictionary<string, object>()
