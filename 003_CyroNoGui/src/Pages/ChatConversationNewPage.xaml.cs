@@ -13,5 +13,13 @@ namespace CyroNo.Gui.Pages
 		{
 			InitializeComponent();
 		}
+
+		protected override void OnAppearing()
+		{
+			base.OnAppearing();
+			// Close leaves the new-conversation path, which is modal; a conversation pushed from the list has none.
+			if (Navigation.ModalStack.Count == 0)
+				ToolbarItems.Clear();
+		}
 	}
 }
