@@ -74,17 +74,7 @@ namespace SolsaNo.Services
                 foreach (var contact in latestContacts)
                 {
                     // Pull "AboutMe" from Contact and set it as a note of type AboutMe.
-                    if ( !string.IsNullOrEmpty(contact.AboutMe) )
-                    {
-                        // AboutMe goes first in the notes list and cannot be edited. It is added
-                        // again on every download of the same contact.
-                        contact.Notes.Insert(0, new Contact.ContactNote()
-                        {
-                             Editable = false,
-                             Note = contact.AboutMe,
-
-                        });
-                    }
+                    InsertAboutMeNote(contact);
                 }
 
                 var success = await contactDAL.SetContacts(latestContacts);
@@ -104,6 +94,23 @@ namespace SolsaNo.Services
             }
         }
 
+        /// <summary>
+        /// AboutMe goes first in the notes list and cannot be edited. It is added again to each copy
+        /// the server sends of the same contact.
+        /// </summary>
+        public static void InsertAboutMeNote(Contact contact)
+        {
+            if (!string.IsNullOrEmpty(contact.AboutMe))
+            {
+                contact.Notes.Insert(0, new Contact.ContactNote()
+                {
+                     Editable = false,
+                     Note = contact.AboutMe,
+
+                });
+            }
+        }
+
         public async Task<List<Contact>> GetContactsLocal()
         {
             return await contactDAL.GetAllAsync();
@@ -117,6 +124,7 @@ namespace SolsaNo.Services
 
             var newContact = await tochiApi.SaveContact(contact);
 
+            InsertAboutMeNote(newContact);
             await SaveContactLocal(newContact);
 
             return newContact;

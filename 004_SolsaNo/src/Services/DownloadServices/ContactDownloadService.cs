@@ -7,7 +7,7 @@ using SolsaNo.Models;
 namespace SolsaNo.Services.DownloadServices
 {
     /// <summary>
-    /// A contact's "AboutMe" is kept as its first note, which cannot be edited (as ContactService.DownloadContacts does).
+    /// A contact's "AboutMe" is kept as its first note, which cannot be edited (ContactService.InsertAboutMeNote).
     /// </summary>
     public class ContactDownloadService : BaseDownloadDataService<Contact>
     {
@@ -20,16 +20,7 @@ namespace SolsaNo.Services.DownloadServices
             var contacts = data as IEnumerable<Contact>;
 
             foreach (var contact in contacts ?? new List<Contact>())
-            {
-                if (!string.IsNullOrEmpty(contact.AboutMe))
-                {
-                    contact.Notes.Insert(0, new Contact.ContactNote()
-                    {
-                        Editable = false,
-                        Note = contact.AboutMe,
-                    });
-                }
-            }
+                ContactService.InsertAboutMeNote(contact);
 
             return contacts;
         }
