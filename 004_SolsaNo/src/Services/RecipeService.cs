@@ -104,7 +104,7 @@ namespace SolsaNo.Services
 		public async Task<Recipe> VoteOnRecipeAsync(User user, Recipe recipe, Vote vote)
 		{
 		    // The local vote list is updated before the API call, so a user keeps at most one vote
-		    // per recipe; Vote.None just removes it.
+		    // per recipe; Vote.Neutral just removes it.
 		    var oldRateRecipe = user.RecipeVotes.FirstOrDefault(x => x.RecipeId == recipe.Id);
 
 		    if (oldRateRecipe != null)
