@@ -142,14 +142,16 @@ namespace SolsaNo.Phone
             var before = Items.Count;
             foreach (var child in ((IElementController)element).LogicalChildren.ToList())
                 Walk(child, depth + 1, row);
-            // A tap on a layout with a gesture recognizer reaches it through its first line.
+            // A tap on a label or image inside a layout with a gesture recognizer reaches the layout; its first line
+            // takes the layout's id. An image there adds no line of its own.
             var tap = TapOf(element as View);
-            if (tap != null && Items.Count > before && Items[before].Tap == null)
+            if (tap != null && Items.Count > before)
             {
-                Items[before].Tap = tap;
                 Items[before].AutomationId ??= id;
+                foreach (var item in Items.Skip(before).Where(i => i.Tap == null))
+                    item.Tap = tap;
             }
-            else if (tap != null && Items.Count == before)
+            else if (tap != null && TapOf(element.Parent as View) == null)
                 Add(depth, "(tappable)", id, element, tap, row);
         }
 
