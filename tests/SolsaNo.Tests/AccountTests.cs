@@ -97,10 +97,13 @@ namespace SolsaNo.Tests
             Assert.Contains("Creating a mentor code requires a mentor subscription", After(output, "tap Change My Code"));
 
             Set(server, user, new { IsSubscribed = true });
-            output = PhoneRun.Run(server.Url, data, "tap Change My Code\nanswer MARIA\nanswer OK\ntap Change My Code\nanswer ANN2\nquit\n");
+            output = PhoneRun.Run(server.Url, data, "menu\ntap btnReferral\nback\ntap Change My Code\nanswer MARIA\nanswer OK\ntap Change My Code\nanswer ANN2\n" +
+                "menu\ntap btnReferral\nquit\n");
             Assert.Contains("That mentor code is taken.", After(output, "answer MARIA"));
             Assert.Contains("ANN2  #lblMentorCode", After(output, "answer ANN2"));
             Assert.Equal("ANN2", (string)user["MentorCode"]);
+            Assert.Contains("connect?m=ANN1", After(output, "tap btnReferral"));
+            Assert.Contains("connect?m=ANN2", output.Substring(output.LastIndexOf("> tap btnReferral")));
         }
 
         [Fact]
@@ -130,8 +133,9 @@ namespace SolsaNo.Tests
             var (data, user) = SignUp(server);
 
             var output = PhoneRun.Run(server.Url, data, "tap mentorBar\ntype tbMentorCode OLGA\ntap Search\ntap btnConnect\nanswer OK\n" +
-                "type tbMentorCode maria\ntap Search\ntap btnConnect\nanswer Yes\nmenu\nquit\n");
+                "type tbMentorCode maria\ntap Search\ntap btnConnect\nanswer Yes\ntab 4\nmenu\nquit\n");
             Assert.Contains("OLGA's subscription has expired", After(output, "tap btnConnect"));
+            Assert.Contains("Maria Sample  #lblMentorName", After(output, "tab 4"));
             Assert.Contains("[Maria Sample]  #btnMentorContact", After(output, "menu"));
             Assert.Equal(MariaId, (string)user["MyMentorId"]);
             lock (server.Store.Lock)

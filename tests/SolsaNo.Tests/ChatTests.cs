@@ -124,7 +124,9 @@ namespace SolsaNo.Tests
                 File.WriteAllBytes(photo, SKImage.FromBitmap(bitmap).Encode(SKEncodedImageFormat.Png, 100).ToArray());
             using var phone = new LivePhone(server.Url, data);
             phone.Do("tab 5", "Ann Lee");
-            Assert.Contains("Hi Mia", phone.Do("item 1", "ChatConversationNewPage \"Ann\""));
+            var conversation = phone.Do("item 1", "ChatConversationNewPage \"Ann\"");
+            Assert.Contains("Hi Mia", conversation);
+            Assert.DoesNotContain("[toolbar] Close", conversation);
 
             phone.Do("type Message Hello Ann", "<Message: Hello Ann>");
             phone.Do("tap Send", "<Message: >");

@@ -170,7 +170,7 @@ namespace SolsaNo.Tests
 
             var view = screens.Single(s => s.StartsWith("tap Save"));
             Assert.Contains("== ViewContactPage", view);
-            foreach (var text in new[] { "Annie Smith", "555-0199", "2 Side St", "Met at class" })
+            foreach (var text in new[] { "Annie Smith", "555-0199", "2 Side St", "Met at class", "Loves lavender" })
                 Assert.Contains(text, view);
             Assert.Contains("Annie Smith", screens.Single(s => s.StartsWith("back")));
             JObject stored;

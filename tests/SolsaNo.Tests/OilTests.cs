@@ -54,11 +54,12 @@ namespace SolsaNo.Tests
         [Fact]
         public async Task OilsTab_ListsTheSyncedOilsByName_WithTheBadgeLegend()
         {
-            var screens = await Run("tab 1\ntap (tappable)", store => store.Save("oils", new JObject { ["Name"] = "Basil" }));
+            var screens = await Run("tab 1\ntap Aromatic\nanswer OK\ntap Photosensitizing", store => store.Save("oils", new JObject { ["Name"] = "Basil" }));
 
             Assert.Matches(@"1\. Basil\s+2\. Lavender\s+3\. Lemon", After(screens, "tab 1"));
             Assert.Contains("Photosensitizing", After(screens, "tab 1"));
-            Assert.Contains("!! Aromatic Oils showing this badge are Aromatic.", After(screens, "tap (tappable)"));
+            Assert.Contains("!! Aromatic Oils showing this badge are Aromatic.", After(screens, "tap Aromatic"));
+            Assert.Contains("!! Photosensitizing Oils showing this badge are Photosensitizing.", After(screens, "tap Photosensitizing"));
         }
 
         [Fact]

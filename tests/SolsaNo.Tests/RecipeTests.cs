@@ -124,11 +124,12 @@ namespace SolsaNo.Tests
             await using var server = await PhoneRun.StartServer(Seed());
             var (data, user) = SignUp(server);
 
-            var screens = Screens(server, data, "tab 2\ntap Add Recipe\ntype tbRecipeTitle Calm Bath\ntap Add Uses\nitem 1\ntap Next\n" +
+            var screens = Screens(server, data, "tab 2\ntap Add Recipe\ntype tbRecipeTitle Calm Bath\ntap Add Uses\nitem 1\ntap btnRemoveUse\ntap Add Uses\nitem 1\ntap Next\n" +
                 "tap Add Ingredient\ntype tbQuantity 1\ntype tbIngredientName salt\ntap tbiSave\n" +
                 "tap Add Ingredient\ntype tbQuantity 5\ntype tbUnit drops\ntype tbIngredientName lavender\ntap tbiSave\ntap Move Down\n" +
                 "tap Next\ntap btnAddInstruction\ntype popupEditor Add to a warm bath.\ntap Done\ntap Next\ntap Save\nanswer Agree\nmenu\ntap My Recipes");
             Assert.Contains("1. Sleep", Screen(screens, "item 1"));
+            Assert.DoesNotContain("#lblUseCategoryName", Screen(screens, "tap btnRemoveUse"));
             Assert.Matches(@"1\. 5 drops lavender[\s\S]*2\. 1 salt", Screen(screens, "tap Move Down"));
             Assert.Matches(@"Calm Bath  #lblRecipeTitle[\s\S]*Add to a warm bath\.[\s\S]*Sleep", Screen(screens, "tap Next"));
             Assert.Contains("Terms of Use", Screen(screens, "tap Save"));
