@@ -25,6 +25,8 @@ namespace WelraLia.Core.Chat.Android
 			CrossCurrentActivity.Current.Init(activity, null);
 			UserDialogs.Init(activity);
 			Stormlion.PhotoBrowser.Droid.Platform.Init(activity);
+			// The shared code's device stand-ins, set before the App is built.
+			new AndroidDevices().Install();
 
 			FreshIOC.Container.Register<IFireAnalyticsService, FireAnalyticsService>();
 			FreshIOC.Container.Register<ISystemInformationService, SystemInformationService>();
