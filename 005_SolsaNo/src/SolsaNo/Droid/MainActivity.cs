@@ -80,7 +80,7 @@ namespace SolsaNo.Droid
 
             App app = new App(uri, chatChannelId);
             // Branch is given the App before LoadApplication so deep links can reach it.
-            BranchXamarinSDK.BranchAndroid.Init(this, Constants.BranchApiKey, app);
+            BranchXamarinSDK.BranchAndroid.Init(this, Constants.BranchApiKey, new BranchSession(app));
 
             // Override to use device ratio
             app.ScreenHeightPixels = Resources.DisplayMetrics.HeightPixels;
