@@ -1,3 +1,4 @@
+extern alias standins;
 using System;
 using System.Collections.Specialized;
 using System.ComponentModel;
@@ -25,7 +26,6 @@ using CyroNo.Gui.PageModels;
 using BravoTix.Client;
 using BravoTix.Client.ViewModels;
 using SolsaNo.Droid.Chat;
-using Plugin.Media.Abstractions;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using XPlattform = Xamarin.Forms.Platform.Android.Platform;
@@ -182,7 +182,7 @@ namespace SolsaNo.Droid.Chat
 			}
 			else if(e.PropertyName == nameof(viewModel.OutgoingAttachment))
 			{
-				if(viewModel.OutgoingAttachment is MediaFile mediaFile)
+				if(viewModel.OutgoingAttachment is standins::Plugin.Media.Abstractions.MediaFile mediaFile)
 				{
 					flPreview.Visibility = ViewStates.Visible;
 					vSeperator.Visibility = ViewStates.Visible;
