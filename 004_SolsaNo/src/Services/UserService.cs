@@ -131,9 +131,9 @@ namespace SolsaNo.Services
         {
             var user = await tochiApi.UpdateMentorCode(new UpdateMentorCodeDto { UserId = userId.ToString(), MentorCode = text });
             user.HasLoggedIn = GetCurrentUser()?.HasLoggedIn ?? false;
-            UpdateCurrentUser(user);
             // The kept share link carries the old code.
             settings.BranchShareLink = null;
+            UpdateCurrentUser(user);
 
             return user;
         }
