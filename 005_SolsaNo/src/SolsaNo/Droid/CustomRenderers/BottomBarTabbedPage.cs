@@ -127,7 +127,7 @@ namespace SolsaNo.Droid.CustomRenderers
                 int sioshoTabBarHeightDp = 56;
 
                 int tabbarHeight = (int)this.Context.ToPixels(sioshoTabBarHeightDp);
-                int childHeightMeasureSpec = MeasureSpec.MakeMeasureSpec(height - sioshoTabBarHeightDp, MeasureSpecMode.Exactly);
+                int childHeightMeasureSpec = MeasureSpec.MakeMeasureSpec(height - tabbarHeight, MeasureSpecMode.Exactly);
 
                 _viewPager?.Measure(wMeasureSpec, childHeightMeasureSpec);
                 _viewPager?.Layout(0, 0, r - l, (b - t) - tabbarHeight);

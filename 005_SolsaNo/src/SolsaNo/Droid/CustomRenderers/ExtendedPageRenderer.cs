@@ -33,11 +33,20 @@ namespace SolsaNo.Droid.CustomRenderers
 
             // Items are applied once now and again on every change to the page's toolbar
             // collection.
+            if (e.OldElement is SolsaNo.Pages.Base.ContentPage oldPage)
+                oldPage.ToolbarItems.CollectionChanged -= ToolbarItems_CollectionChanged;
             if (Element is SolsaNo.Pages.Base.ContentPage pageProto)
             {
                 ToolbarItemsAddRange(pageProto.ToolbarItems);
                 pageProto.ToolbarItems.CollectionChanged += ToolbarItems_CollectionChanged;
             }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && Element is SolsaNo.Pages.Base.ContentPage page)
+                page.ToolbarItems.CollectionChanged -= ToolbarItems_CollectionChanged;
+            base.Dispose(disposing);
         }
 
         void ToolbarItems_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)

@@ -32,6 +32,8 @@ namespace SolsaNo.Droid.CustomRenderers
         /// </summary>
         Action<object, SearchView.QueryTextChangeEventArgs> OnSearchTextChanged;
         Action<object, View.FocusChangeEventArgs> OnSearchFocused;
+        ContentPage _searchPage;
+        System.ComponentModel.PropertyChangedEventHandler OnSearchPageChanged;
 
         protected override void OnElementChanged(ElementChangedEventArgs<NavigationPage> e)
         {
@@ -66,8 +68,8 @@ namespace SolsaNo.Droid.CustomRenderers
         }
 
         /// <summary>
-        /// Returns true only when the current page is a ContentPage with ShowSearch set; a page of
-        /// another type leaves the view and callbacks unchanged.
+        /// Returns true only when the current page is a ContentPage with ShowSearch set; any other
+        /// page hides the view and clears the callbacks.
         /// </summary>
         bool TryAddSearchBar(NavigationPage nav)
         {
@@ -85,19 +87,22 @@ namespace SolsaNo.Droid.CustomRenderers
                 };
                 _searchView.Visibility = ViewStates.Visible;
 
-                // This handler is added every time the page becomes current and is never removed,
-                // so returning to a page stacks further handlers.
-                page.PropertyChanged += (sender, args) =>
+                // Only the last search page made current keeps this handler.
+                if (_searchPage != null)
+                    _searchPage.PropertyChanged -= OnSearchPageChanged;
+                _searchPage = page;
+                OnSearchPageChanged = (sender, args) =>
                 {
                     if (args.PropertyName == nameof(page.SearchPlaceholder))
                     {
                         _searchView.QueryHint = page.SearchPlaceholder;
                     }
                 };
+                page.PropertyChanged += OnSearchPageChanged;
 
                 return true;
             }
-            else if (page?.ShowSearch == false)
+            else
             {
                 OnSearchTextChanged = null;
                 OnSearchFocused = null;

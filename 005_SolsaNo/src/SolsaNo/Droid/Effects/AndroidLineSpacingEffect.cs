@@ -25,7 +25,7 @@ namespace SolsaNo.Droid.Effects
             // Assumes the element carries a LineSpacingEffect; with none, effect is null and the
             // next line throws.
             effect = (SolsaNo.Effects.LineSpacingEffect)Element.Effects.FirstOrDefault(e => e is SolsaNo.Effects.LineSpacingEffect);
-            effect.PropertyChanged += (s, e) => { UpdateLineSpacing(); };
+            effect.PropertyChanged += Effect_PropertyChanged;
             label = Control as ATextView;
             UpdateLineSpacing();
         }
@@ -40,12 +40,18 @@ namespace SolsaNo.Droid.Effects
                 label.SetLineSpacing(
                     AUnidades.TypedValue.ApplyDimension(AUnidades.ComplexUnitType.Dip, (float)effect.Value,
                         Android.Content.Res.Resources.System.DisplayMetrics),
-                    label.TextSize / label.LineHeight);
+                    label.TextSize / label.Paint.FontSpacing);
             }
+        }
+
+        void Effect_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            UpdateLineSpacing();
         }
 
         protected override void OnDetached()
         {
+            effect.PropertyChanged -= Effect_PropertyChanged;
         }
     }
 }

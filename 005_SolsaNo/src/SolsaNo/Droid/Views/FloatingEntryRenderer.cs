@@ -76,16 +76,20 @@ namespace SolsaNo.Droid.Views
 
         private void SetTextColor(Color textColor)
         {
-            // An explicit colour is ignored here; only Default is handled. It is replaced by the
-            // "TextColor" application resource, which must exist and be a Color or this throws.
+            // Default is replaced by the "TextColor" application resource, which must exist and be
+            // a Color or this throws.
             if (textColor == Color.Default)
                 editText.SetTextColor(((Color)Xamarin.Forms.Application.Current.Resources["TextColor"]).ToAndroid());
+            else
+                editText.SetTextColor(textColor.ToAndroid());
         }
 
         private void SetPlaceholderColor(Color textColor)
         {
             if(textColor == Color.Default)
                 editText.SetHintTextColor(((Color)Xamarin.Forms.Application.Current.Resources["TextColor"]).ToAndroid());
+            else
+                editText.SetHintTextColor(textColor.ToAndroid());
         }
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
@@ -101,7 +105,7 @@ namespace SolsaNo.Droid.Views
             }
             else if (e.PropertyName == FloatingEntry.PlaceholderProperty.PropertyName)
             {
-                editText.Hint = view.Placeholder;
+                layout.Hint = view.Placeholder;
             }
             else if (e.PropertyName == FloatingEntry.KeyboardProperty.PropertyName)
             {
@@ -117,7 +121,7 @@ namespace SolsaNo.Droid.Views
             }
             else if (e.PropertyName == FloatingEntry.IsPasswordProperty.PropertyName)
             {
-                editText.InputType = InputTypes.ClassText | InputTypes.TextVariationPassword;
+                SetKeyboard(view.Keyboard, view.IsPassword);
             }
         }
 

@@ -107,7 +107,8 @@ namespace SolsaNo.Droid.Views
         }
 
         /// <summary>
-        /// Replaces the paint's typeface with the given one.
+        /// Replaces the paint's typeface with the given one, faking the bold or italic of the old
+        /// style that the new typeface lacks.
         /// </summary>
         private static void ApplyCustomTypeFace(global::Android.Text.TextPaint paint, Typeface typeFace)
         {
@@ -115,12 +116,17 @@ namespace SolsaNo.Droid.Views
             var old = paint.Typeface;
             if (old != null)
             {
-                oldStyle = old.Style;
+                oldStyle = (int)old.Style;
             }
             else
             {
                 oldStyle = 0;
             }
+            int fake = oldStyle & ~(int)typeFace.Style;
+            if ((fake & (int)TypefaceStyle.Bold) != 0)
+                paint.FakeBoldText = true;
+            if ((fake & (int)TypefaceStyle.Italic) != 0)
+                paint.TextSkewX = -0.25f;
             paint.SetTypeface(typeFace);
         }
     }
