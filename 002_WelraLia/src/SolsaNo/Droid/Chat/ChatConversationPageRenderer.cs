@@ -1,5 +1,6 @@
 extern alias standins;
 using System;
+using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
@@ -57,6 +58,8 @@ namespace SolsaNo.Droid.Chat
 
 		MessagesAdapter adapter;
 		FormsAppCompatActivity activity;
+		ChatConversationNewPageModel pageModel;
+		ObservableCollection<MessageViewModel> messages;
 
 		// Prevent circular assignment of Message.Text and Editor value.
 		private bool messageTextChanging;
@@ -89,7 +92,7 @@ namespace SolsaNo.Droid.Chat
 
 			// This assumes the binding context is this page model; any other type makes it null
 			// and the next line throws.
-			var pageModel = Element.BindingContext as ChatConversationNewPageModel;
+			pageModel = Element.BindingContext as ChatConversationNewPageModel;
 			pageModel.PropertyChanged += OnViewModelPropertyChanged;
 
 			lvChat = FindViewById<RecyclerView>(Resource.Id.lvChat);
@@ -187,14 +190,20 @@ namespace SolsaNo.Droid.Chat
 					flPreview.Visibility = ViewStates.Visible;
 					vSeperator.Visibility = ViewStates.Visible;
 
-					// OutWidth and OutHeight are outputs of decoding and do not limit it, so the
-					// full image is decoded.
-					var imageBitmap = BitmapFactory.DecodeStream(mediaFile.GetStream(), new Rect(), new BitmapFactory.Options
+					// The bounds are read first, so the image is decoded at the power-of-two sample
+					// that still fills the preview's maximum size.
+					var options = new BitmapFactory.Options { InJustDecodeBounds = true };
+					using (var stream = mediaFile.GetStream())
 					{
-						OutWidth = ivPreview.MaxWidth,
-						OutHeight = ivPreview.MaxHeight,
-					});
-					ivPreview.SetImageBitmap(imageBitmap);
+						BitmapFactory.DecodeStream(stream, new Rect(), options);
+					}
+					options.InSampleSize = SizeHelpers.CalculateInSampleSize(new Size(options.OutWidth, options.OutHeight), new Size(ivPreview.MaxWidth, ivPreview.MaxHeight));
+					options.InJustDecodeBounds = false;
+					using (var stream = mediaFile.GetStream())
+					{
+						var imageBitmap = BitmapFactory.DecodeStream(stream, new Rect(), options);
+						ivPreview.SetImageBitmap(imageBitmap);
+					}
 				}
 				else
 				{
@@ -213,22 +222,27 @@ namespace SolsaNo.Droid.Chat
 		private void OnViewModelChannelSet(ChatConversationNewPageModel pageModel)
 		{
 			// The adapter keeps its own copy of the list and is kept in sync through the
-			// collection-change events below.
-			adapter = new MessagesAdapter(pageModel.Channel.Messages.ToList(), Context.ApplicationContext);
+			// collection-change events below, from the current channel only.
+			if (messages != null) messages.CollectionChanged -= OnMessagesCollectionChanged;
+			messages = pageModel.Channel.Messages;
+			adapter = new MessagesAdapter(messages.ToList(), Context.ApplicationContext);
 			adapter.MessageClickDelegate = mvm => pageModel?.ImageTapCommand?.Execute(mvm);
 			lvChat.SetAdapter(adapter);
 			// On an empty channel this scrolls to position -1.
 			lvChat.ScrollToPosition(adapter.ItemCount - 1);
-			// Each time the channel is set, another handler is added, and earlier ones are never
-			// removed.
-			pageModel.Channel.Messages.CollectionChanged += (object s, NotifyCollectionChangedEventArgs args) =>
-			{
-				OnChatMessagesCollectionChanged(lvChat, args);
-			};
+			messages.CollectionChanged += OnMessagesCollectionChanged;
+		}
+
+		void OnMessagesCollectionChanged(object s, NotifyCollectionChangedEventArgs args)
+		{
+			OnChatMessagesCollectionChanged(lvChat, args);
 		}
 
 		void OnChatMessagesCollectionChanged(RecyclerView rv, NotifyCollectionChangedEventArgs e)
 		{
+			// A change is applied to the adapter it was raised for, even if the channel is set
+			// again before it runs.
+			var adapter = this.adapter;
 			if (adapter == null) return;
 
 			// Collection changes may arrive off the UI thread, and the RecyclerView must only be
@@ -237,11 +251,8 @@ namespace SolsaNo.Droid.Chat
 			{
 				if (e.Action == NotifyCollectionChangedAction.Add)
 				{
-					// Only the first item of a multi-item add is used, so batch inserts leave the
-					// adapter out of sync.
-					var message = e.NewItems.Cast<MessageViewModel>().First();
-					adapter.Messages.Insert(e.NewStartingIndex, message);
-					adapter.NotifyItemInserted(e.NewStartingIndex);
+					adapter.Messages.InsertRange(e.NewStartingIndex, e.NewItems.Cast<MessageViewModel>());
+					adapter.NotifyItemRangeInserted(e.NewStartingIndex, e.NewItems.Count);
 					rv.SmoothScrollToPosition(adapter.Messages.Count - 1);
 				}
 				if (e.Action == NotifyCollectionChangedAction.Remove)
@@ -253,6 +264,18 @@ namespace SolsaNo.Droid.Chat
 				{
 					adapter.Messages[e.NewStartingIndex] = e.NewItems.Cast<MessageViewModel>().First();
 					adapter.NotifyItemChanged(e.NewStartingIndex);
+				}
+				if (e.Action == NotifyCollectionChangedAction.Move)
+				{
+					adapter.Messages.RemoveAt(e.OldStartingIndex);
+					adapter.Messages.Insert(e.NewStartingIndex, e.NewItems.Cast<MessageViewModel>().First());
+					adapter.NotifyItemMoved(e.OldStartingIndex, e.NewStartingIndex);
+				}
+				if (e.Action == NotifyCollectionChangedAction.Reset)
+				{
+					// An ObservableCollection resets only when it is cleared.
+					adapter.Messages.Clear();
+					adapter.NotifyDataSetChanged();
 				}
 			});
 		}
@@ -274,6 +297,17 @@ namespace SolsaNo.Droid.Chat
 		{
 			base.OnMeasure(widthMeasureSpec, heightMeasureSpec);
 			chatView.Measure(widthMeasureSpec, heightMeasureSpec);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			// The page model and its messages may outlive this renderer, so it lets go of them.
+			if (disposing)
+			{
+				if (pageModel != null) pageModel.PropertyChanged -= OnViewModelPropertyChanged;
+				if (messages != null) messages.CollectionChanged -= OnMessagesCollectionChanged;
+			}
+			base.Dispose(disposing);
 		}
 	}
 
@@ -401,7 +435,7 @@ namespace SolsaNo.Droid.Chat
 			body.Visibility = !string.IsNullOrEmpty(vm.Text) ? ViewStates.Visible : ViewStates.Gone;
 
 
-			// A recycled row keeps the tap of the image row it was before.
+			// A recycled row would otherwise keep the tap of the image row it was before.
 			vh.ClickAction = null;
 			if (string.IsNullOrEmpty(vm.ImageUrl))
 			{
@@ -410,8 +444,8 @@ namespace SolsaNo.Droid.Chat
 				return;
 			}
 
-			// A zero or invalid ratio skips the placeholder, so the cell keeps whatever bitmap it
-			// held before.
+			// The old bitmap is cleared first, since a zero or invalid ratio skips the placeholder.
+			cell.SetImageBitmap(null);
 			var size = ImageSizeFromAspectRatio(vm.ImageAspectRatio);
 			if (size.Width > 0 && size.Height > 0)
 			{
