@@ -323,7 +323,7 @@ namespace CyroNo.Gui.PageModels
 
             Messenger.Instance.Subscribe<NotificationReceivedMessage>((message) =>
             {
-                 _notificationTimer.Stop();
+                 _notificationTimer?.Stop();
             });
 
             Messenger.Instance.Subscribe<ShowChatMessage>(async (message) =>

@@ -157,6 +157,7 @@ namespace CyroNo.Gui.PageModels
             {
                 Acr.UserDialogs.UserDialogs.Instance.Alert("Please make sure you are connected to the internet and try again.",
                                                             "Chat Failed");
+                return;
             }
 
             var messageText = OutGoingText.Trim();
