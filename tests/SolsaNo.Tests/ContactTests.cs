@@ -313,13 +313,17 @@ namespace SolsaNo.Tests
             var contact = new Models.Contact { FirstName = "Anna" };
             contact.PhoneNumbers.Add(new Models.Contact.ContactPhoneNumber { Number = "555" });
             var phones = contact.PhoneNumbers;
+            var raised = 0;
+            contact.PropertyChanged += (s, e) => raised++;
 
             var clone = contact.DeepClone();
             clone.PhoneNumbers.Clear();
+            clone.FirstName = "Bea";
 
             Assert.Same(phones, contact.PhoneNumbers);
             Assert.Single(contact.PhoneNumbers);
             Assert.NotSame(contact.Notes, clone.Notes);
+            Assert.Equal(0, raised);
         }
     }
 }

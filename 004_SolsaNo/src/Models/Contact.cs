@@ -275,6 +275,9 @@ namespace SolsaNo.Models
         public Contact DeepClone()
         {
             var clone = (Contact) MemberwiseClone();
+            // The copy starts without the original's subscribers, so changes to it reach no
+            // holder of the original.
+            clone.PropertyChanged = null;
             clone.Notes = Notes.ToList();
             clone.PhoneNumbers = PhoneNumbers.ToList();
             clone.EmailAddresses = EmailAddresses.ToList();
