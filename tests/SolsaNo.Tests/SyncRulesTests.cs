@@ -26,6 +26,8 @@ namespace SolsaNo.Tests
             Standins.DeviceStorage.DataPath = PhoneRun.NewDataDir();
             if (!FreshIOC.Container.CanResolve<ITinyMessengerHub>())
                 FreshIOC.Container.Register<ITinyMessengerHub>(WelraLia.Core.Helpers.Messenger.Instance);
+            if (!FreshIOC.Container.CanResolve<Services.Interfaces.IInsightService>())
+                FreshIOC.Container.Register<Services.Interfaces.IInsightService, InsightService>();
         }
 
         [Fact]
@@ -87,6 +89,19 @@ namespace SolsaNo.Tests
 
             Assert.Equal(new[] { "New" }, (await dal.GetAllAsync()).Select(x => x.Name));
             Assert.Equal(new[] { "New" }, announced.Select(x => x.Name));
+        }
+
+        [Fact]
+        public async Task ChangesMadeTogetherAllLand_AndNoneSavesOverAFileItCannotRead()
+        {
+            var dal = new ContactDAL();
+            await Task.WhenAll(Enumerable.Range(0, 20).Select(i => Task.Run(() => dal.AddOrUpdateAsync(new Contact { Id = Guid.NewGuid(), FirstName = "C" + i }))));
+            Assert.Equal(20, (await dal.GetAllAsync()).Count);
+
+            var file = Path.Combine(Standins.DeviceStorage.DataPath, "Contact.filedb");
+            File.WriteAllText(file, "[{\"FirstName\":");
+            await Assert.ThrowsAnyAsync<Exception>(() => dal.AddOrUpdateAsync(new Contact { Id = Guid.NewGuid(), FirstName = "Late" }));
+            Assert.Equal("[{\"FirstName\":", File.ReadAllText(file));
         }
     }
 }

@@ -27,6 +27,12 @@ namespace SolsaNo.DAL
         /// </summary>
         private readonly SemaphoreSlim semaphoreSlim = new SemaphoreSlim(1);
 
+        /// <summary>
+        /// Held by each add, update and delete from its read to its write, so that changes made at
+        /// the same time apply one after the other instead of the last write undoing the others.
+        /// </summary>
+        private readonly SemaphoreSlim changeSemaphore = new SemaphoreSlim(1);
+
         public BaseFileDAL()
         {
             // Each model type gets its own file, for example Contact is stored in
@@ -36,12 +42,12 @@ namespace SolsaNo.DAL
 
         #region IO
         /// <summary>
-        /// Null properties are left out of the JSON. Exceptions are caught and not rethrown, so
-        /// callers such as AddAsync still return true.
+        /// Null properties are left out of the JSON. Exceptions are caught and not rethrown; the
+        /// result tells whether the file was written, and callers such as AddAsync return it.
         /// </summary>
-        private async Task WriteAsync(object contents)
+        private async Task<bool> WriteAsync(object contents)
         {
-            await Task.Run(async () =>
+            return await Task.Run(async () =>
             {
                 await semaphoreSlim.WaitAsync().ConfigureAwait(false);
                 try
@@ -49,11 +55,11 @@ namespace SolsaNo.DAL
                     await CreateDatabaseIfNotExistAsync().ConfigureAwait(false);
                     await _file.WriteAllTextAsync(JsonConvert.SerializeObject(contents, Formatting.None, new JsonSerializerSettings {NullValueHandling = NullValueHandling.Ignore}))
                         .ConfigureAwait(false);
-                    return;
+                    return true;
                 }
                 catch (Exception)
                 {
-                    return;
+                    return false;
                 }
                 finally
                 {
@@ -64,23 +70,31 @@ namespace SolsaNo.DAL
 
         /// <summary>
         /// A null item returns false. An Id that is already stored throws instead of being
-        /// replaced.
+        /// replaced. Like every change, it throws when the stored list can't be read, leaving the
+        /// file as it is, and returns false when the write fails.
         /// </summary>
         public async Task<bool> AddAsync(T item)
         {
             if (item == null)
                 return false;
 
-            var items = await GetAllAsync();
-
-            if (items.FirstOrDefault(x => item.Id == x.Id) != null)
+            await changeSemaphore.WaitAsync();
+            try
             {
-                throw new Exception($"Item {typeof(T).Name} already in database.");
-            }
+                var items = JsonConvert.DeserializeObject<List<T>>(await ReadAsync());
 
-            items.Add(item);
-            await WriteAsync(items);
-            return true;
+                if (items.FirstOrDefault(x => item.Id == x.Id) != null)
+                {
+                    throw new Exception($"Item {typeof(T).Name} already in database.");
+                }
+
+                items.Add(item);
+                return await WriteAsync(items);
+            }
+            finally
+            {
+                changeSemaphore.Release();
+            }
         }
 
         /// <summary>
@@ -91,14 +105,21 @@ namespace SolsaNo.DAL
             if (item == null)
                 return false;
 
-            var items = await GetAllAsync();
-            var existing = items.FirstOrDefault(x => item.Id == x.Id);
-            if (existing != null) // Remove existing
-                items.Remove(existing);
+            await changeSemaphore.WaitAsync();
+            try
+            {
+                var items = JsonConvert.DeserializeObject<List<T>>(await ReadAsync());
+                var existing = items.FirstOrDefault(x => item.Id == x.Id);
+                if (existing != null) // Remove existing
+                    items.Remove(existing);
 
-            items.Add(item);
-            await WriteAsync(items);
-            return true;
+                items.Add(item);
+                return await WriteAsync(items);
+            }
+            finally
+            {
+                changeSemaphore.Release();
+            }
         }
 
         /// <summary>
@@ -114,21 +135,28 @@ namespace SolsaNo.DAL
             if (items.Count == 0)
                 return false;
 
-            var oldItems = await GetAllAsync();
-
-            var itemIds = items.Select(x => x.Id).ToList();
-            foreach(var itemToRemove in oldItems.Where(a => itemIds.Contains(a.Id)).ToList())
+            await changeSemaphore.WaitAsync();
+            try
             {
-               oldItems.Remove(itemToRemove);
-            }
+                var oldItems = JsonConvert.DeserializeObject<List<T>>(await ReadAsync());
 
-            foreach(var item in items)
+                var itemIds = items.Select(x => x.Id).ToList();
+                foreach(var itemToRemove in oldItems.Where(a => itemIds.Contains(a.Id)).ToList())
+                {
+                   oldItems.Remove(itemToRemove);
+                }
+
+                foreach(var item in items)
+                {
+                   oldItems.Add(item);
+                }
+
+                return await WriteAsync(oldItems);
+            }
+            finally
             {
-               oldItems.Add(item);
+                changeSemaphore.Release();
             }
-
-            await WriteAsync(oldItems);
-            return true;
         }
 
         /// <summary>
@@ -215,8 +243,8 @@ namespace SolsaNo.DAL
                 }
                 catch (Exception ERR)
                 {
-                    // Any open or parse error is reported and yields an empty list. A later write
-                    // then saves the changed list over the file.
+                    // Any open or parse error is reported and yields an empty list. Changes read the
+                    // file themselves, so none of them saves over it.
                     FreshIOC.Container.Resolve<IInsightService>().ReportError(ERR);
                     return new List<T>();
                 }
@@ -249,14 +277,22 @@ namespace SolsaNo.DAL
         /// </summary>
         public async Task DeleteAsync(T item)
         {
-            var items = await GetAllAsync();
+            await changeSemaphore.WaitAsync();
+            try
+            {
+                var items = JsonConvert.DeserializeObject<List<T>>(await ReadAsync());
 
-            var toRemove = items.FirstOrDefault(x => x.Id == item.Id);
-            if (toRemove == null)
-                return;
+                var toRemove = items.FirstOrDefault(x => x.Id == item.Id);
+                if (toRemove == null)
+                    return;
 
-            items.Remove(toRemove);
-            await WriteAsync(items);
+                items.Remove(toRemove);
+                await WriteAsync(items);
+            }
+            finally
+            {
+                changeSemaphore.Release();
+            }
         }
 
         public async Task DeleteAllAsync()
@@ -278,7 +314,7 @@ namespace SolsaNo.DAL
             }
             catch (Exception)
             {
-                return;
+                throw;
             }
             finally
             {
