@@ -34,6 +34,7 @@ namespace SolsaNo.Views
                 if (color == value) return;
                 color = value;
                 OnPropertyChanged(nameof(Color));
+                InvalidateSurface();
             }
         }
 
@@ -46,10 +47,11 @@ namespace SolsaNo.Views
                 if (textColor == value) return;
                 textColor = value;
                 OnPropertyChanged(nameof(TextColor));
+                InvalidateSurface();
             }
         }
         /// <summary>
-        /// A Text change repaints the surface.
+        /// A Text change repaints the surface, as a Color or TextColor change does.
         /// </summary>
         private static void TextChanged(BindableObject bindable, object oldValue, object newValue)
         {
@@ -59,8 +61,8 @@ namespace SolsaNo.Views
 
         protected override void OnPaintSurface(SKPaintSurfaceEventArgs e)
         {
-            // With no text nothing is painted, not even the circle.
-            if (Text == null) return;
+            // With no text the surface is cleared and nothing is painted, not even the circle.
+            if (Text == null) { e.Surface.Canvas.Clear(); return; }
 
             SKCanvas canvas = e.Surface.Canvas;
             canvas.Clear();

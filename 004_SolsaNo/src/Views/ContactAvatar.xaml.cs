@@ -59,6 +59,10 @@ namespace SolsaNo.Views
                     Uri = new Uri(contact.PictureUri)
                 };
             }
+            else
+            {
+                maxLayout.cachedImage.Source = null;
+            }
 
         }
     }

@@ -70,10 +70,10 @@ namespace SolsaNo.Views
 
         private void FormatText()
         {
-            // With no text or no format, FormattedText is left as it was, so earlier formatted
-            // output stays shown.
+            // With no text or no format, earlier formatted output is cleared.
             if (RawText == null || Format == FormatType.None)
             {
+                FormattedText = null;
                 return;
             }
 

@@ -11,9 +11,14 @@ namespace SolsaNo.Views
         {
             InitializeComponent();
             ChildAdded += (sender, e) => { };
-            // Each failed load of the bound photo starts another load of the same source.
+            // A failed load of the bound photo is tried once more; a second failure of the same
+            // source is left.
+            ImageSource retried = null;
             mentorPic.Error += (s, e) =>
             {
+                if (Equals(retried, mentorPic.Source))
+                    return;
+                retried = mentorPic.Source;
                 mentorPic.ReloadImage();
             };
         }

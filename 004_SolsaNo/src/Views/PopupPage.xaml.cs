@@ -5,7 +5,7 @@ namespace SolsaNo.Views
     [ContentProperty(nameof(DialogContent))]
 	public partial class PopupPage : Rg.Plugins.Popup.Pages.PopupPage
     {
-        public static readonly BindableProperty DialogHeightProperty = BindableProperty.Create(nameof(DialogHeight), typeof(double), typeof(EditorPopupView), default(double));
+        public static readonly BindableProperty DialogHeightProperty = BindableProperty.Create(nameof(DialogHeight), typeof(double), typeof(PopupPage), default(double));
         public double DialogHeight
         {
             get => (double)GetValue(DialogHeightProperty);

@@ -31,18 +31,24 @@ namespace SolsaNo.Views
 
                     this.SetUseLabels();
 
-                    vm.PropertyChanged += (sender, e) => {
-                        if(e.PropertyName == "Recipe") {
-                            SetUseLabels();
-                        }
-                    };
-
-                    ((vm.Recipe) as System.ComponentModel.INotifyPropertyChanged).PropertyChanged += (sender, arg) => {
+                    System.ComponentModel.PropertyChangedEventHandler useTagsChanged = (sender, arg) => {
                         if (arg.PropertyName == "UseTags")
                         {
                             SetUseLabels();
                         }
                     };
+
+                    // A recipe set later, or in place of this one, has its UseTags followed too.
+                    vm.PropertyChanged += (sender, e) => {
+                        if(e.PropertyName == "Recipe") {
+                            SetUseLabels();
+                            if (vm.Recipe is System.ComponentModel.INotifyPropertyChanged newRecipe)
+                                newRecipe.PropertyChanged += useTagsChanged;
+                        }
+                    };
+
+                    if (vm.Recipe is System.ComponentModel.INotifyPropertyChanged recipe)
+                        recipe.PropertyChanged += useTagsChanged;
                 }
 
                 if(BindingContext is RecipeDetailPageModel recipeDetailVm) {
@@ -67,7 +73,8 @@ namespace SolsaNo.Views
 
         void ShowShareBubble(User user) {
 
-            if (user == null || user.HasLoggedIn)
+            // One hint per view: a second call, as from a User change, leaves the first.
+            if (user == null || user.HasLoggedIn || hintBox != null)
                 return;
 
             var settings = FreshMvvm.FreshIOC.Container.Resolve<ILocalSettings>();

@@ -11,10 +11,10 @@ namespace SolsaNo.Views
     {
        
         /// <summary>
-        /// MaxLines defaults to 0, and the XAML label starts at MaxLines="3". The property-changed
+        /// MaxLines defaults to 3, as the XAML label starts at MaxLines="3". The property-changed
         /// callback pushes each new value to testimonialLabel.
         /// </summary>
-        public static BindableProperty MaxLinesProperty = BindableProperty.Create(nameof(MaxLines), typeof(int), typeof(RecipeTestimonialView), 0, 
+        public static BindableProperty MaxLinesProperty = BindableProperty.Create(nameof(MaxLines), typeof(int), typeof(RecipeTestimonialView), 3, 
             BindingMode.OneWay, null, OnMaxLinesChanged);
 
         public int MaxLines
@@ -51,8 +51,8 @@ namespace SolsaNo.Views
                 Messenger.Instance.Publish(new ShowPopupMessage(this, null, new Recipes.RecipeTestimonialPopupView(BindingContext as RecipeTestimonial)));
             });
 
-            // This runs before any binding or setter can act, so it copies the default 0 over the
-            // XAML value of 3.
+            // This runs before any binding or setter can act, so it copies the default 3, the
+            // XAML value.
             this.testimonialLabel.MaxLines = MaxLines;
         }
 

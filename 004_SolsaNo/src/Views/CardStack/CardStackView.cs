@@ -79,26 +79,38 @@ namespace SolsaNo.Views.CardStack
             {
                 if (Equals(ItemsSource, value))
                     return;
-                SetValue(ItemsSourceProperty, value);
                 itemIndex = 0;
+                SetValue(ItemsSourceProperty, value);
                 OnPropertyChanged();
             }
         }
 
         private static void OnItemsSourcePropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            // A null or empty source skips setup and attaches no change handler.
-            if ((((ObservableCollection<Recipe>)newValue)?.Count ?? 0) == 0) return;
             var cardStack = (CardStackView)bindable;
-            cardStack.Setup();
+            // A new source, however it is set, starts from its first recipe, and only its own
+            // changes are followed.
+            cardStack.itemIndex = 0;
+            if (oldValue is ObservableCollection<Recipe> oldSource)
+                oldSource.CollectionChanged -= cardStack.OnItemsSourceCollectionChanged;
+            if (newValue is ObservableCollection<Recipe> newSource)
+                newSource.CollectionChanged += cardStack.OnItemsSourceCollectionChanged;
 
-            // On any change to the collection, the top card is rebound to its item, with GetItem
-            // wrapping against the new count.
-            cardStack.ItemsSource.CollectionChanged += (e, s) => 
-			{
-				cardStack.cards[cardStack.topCardIndex].BindingContext =
-					cardStack.GetItem(cardStack.itemIndex - NumCards);
-			};
+            // A null or empty source skips setup until its first items arrive.
+            if ((((ObservableCollection<Recipe>)newValue)?.Count ?? 0) == 0) return;
+            cardStack.Setup();
+        }
+
+        /// <summary>
+        /// On any change to the collection, the top card is rebound to its item, with GetItem
+        /// wrapping against the new count; a source that was empty is set up with its first items.
+        /// </summary>
+        private void OnItemsSourceCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            if (itemIndex == 0 && ItemsSource.Count > 0)
+                Setup();
+            else
+                cards[topCardIndex].BindingContext = GetItem(itemIndex - NumCards);
         }
 
         private int cardMoveDistance = 40;
@@ -268,7 +280,7 @@ namespace SolsaNo.Views.CardStack
                 {
                     SwipedRight(itemIndex);
                 }
-                else if (SwipedLeft != null)
+                else if (SwipedLeft != null && cardDistance < 0)
                 {
                     SwipedLeft(itemIndex);
                 }

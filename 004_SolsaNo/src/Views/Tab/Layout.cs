@@ -8,13 +8,20 @@ namespace SolsaNo.Views.Tab
     public class Layout : StackLayout
     {
         int childIndex;
+        bool headersWired;
         /// <summary>
         /// Runs when attached to a parent; requires one header per tab, then shows tab 0 and wires
-        /// header taps.
+        /// header taps. A later parent keeps the shown tab and the wired taps as they are.
         /// </summary>
         protected override void OnParentSet()
         {
             base.OnParentSet();
+
+            if (headersWired)
+            {
+                return;
+            }
+            headersWired = true;
 
             if(Tabs.Count != Headers.Count)
             {
