@@ -46,7 +46,11 @@ namespace SolsaNo.Phone
         {
             for (var i = 0; i < 20; i++)
             {
-                Loop.RunUntilIdle(TimeSpan.FromSeconds(quietSeconds), TimeSpan.FromSeconds(20));
+                // A request still on its way is work the app waits for (a slow first answer of a
+                // cold server too): what comes back may change the screen.
+                do
+                    Loop.RunUntilIdle(TimeSpan.FromSeconds(quietSeconds), TimeSpan.FromSeconds(20));
+                while (RoutingHandler.InFlight > 0 && Loop.RunUntil(() => RoutingHandler.InFlight == 0, TimeSpan.FromSeconds(20)));
                 var page = VisiblePage;
                 if (page == Shown)
                     return;

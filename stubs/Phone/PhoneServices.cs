@@ -23,13 +23,26 @@ namespace SolsaNo.Phone
     {
         readonly Uri server;
 
+        /// <summary>
+        /// Requests on their way to a server: the phone settles only once their answers are back.
+        /// </summary>
+        public static int InFlight;
+
         public RoutingHandler(Uri server) => this.server = server;
 
-        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
             if (request.RequestUri.Host.EndsWith(".solsano.example", StringComparison.OrdinalIgnoreCase))
                 request.RequestUri = new Uri(server, request.RequestUri.PathAndQuery);
-            return base.SendAsync(request, cancellationToken);
+            Interlocked.Increment(ref InFlight);
+            try
+            {
+                return await base.SendAsync(request, cancellationToken);
+            }
+            finally
+            {
+                Interlocked.Decrement(ref InFlight);
+            }
         }
     }
 
